@@ -1,0 +1,119 @@
+using System.Runtime.InteropServices;
+using System;
+
+namespace Melsatia.Utilities
+{
+	public class DlgBlockAnnotationDataW : IDisposable
+	{
+		unsafe private DlgBlockAnnotationData* m_DlgBlockAnnotationData;
+
+		/// <summary>
+		/// These members have no explicit values, so they are 0 to 3 in declaration order.
+		/// Reordering them changes the numbers.
+		/// </summary>
+		public enum AnnotationPlaneW
+		{
+			ParallelToFencePlane,
+			PlaneOfTheSegment,
+			CurrentUCSPlane,
+			NormalToViewDirection
+		}
+
+		/// <summary>
+		/// Clearing the pointer after deleting turns a second Dispose into a no-op instead of a
+		/// second delete.
+		/// </summary>
+		unsafe private void DeleteData()
+		{
+			if (m_DlgBlockAnnotationData != null)
+			{
+				CS_SAFECAD2_Objects.DlgBlockAnnotationData_Delete(m_DlgBlockAnnotationData);
+				m_DlgBlockAnnotationData = null;
+			}
+		}
+
+		unsafe public bool IsFirstTime
+		{
+			[return: MarshalAs(UnmanagedType.U1)]
+			get
+			{
+				// The flag is taken as the first byte of the native data, so it must stay the
+				// first member of DlgBlockAnnotationData. A nonzero byte reads as true.
+				return *(sbyte*)m_DlgBlockAnnotationData != 0;
+			}
+			[param: MarshalAs(UnmanagedType.U1)]
+			set
+			{
+				*(sbyte*)m_DlgBlockAnnotationData = value ? (sbyte)1 : (sbyte)0;
+			}
+		}
+
+		/// <summary>
+		/// dlgData must point to a valid native struct.
+		/// </summary>
+		unsafe public void GetData(DlgBlockAnnotationData* dlgData)
+		{
+			CS_SAFECAD2_Objects.DlgBlockAnnotationData_GetData(dlgData, m_DlgBlockAnnotationData);
+		}
+
+		unsafe public bool IsLenghtZero
+		{
+			[return: MarshalAs(UnmanagedType.U1)]
+			get
+			{
+				return CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_IsLengthZero(m_DlgBlockAnnotationData);
+			}
+		}
+		unsafe public bool IsHeightZero
+		{
+			[return: MarshalAs(UnmanagedType.U1)]
+			get
+			{
+				return CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_IsHeightZero(m_DlgBlockAnnotationData);
+			}
+		}
+
+		/// <summary>
+		/// Only 1 to 5 are mapped. Any other value, including 0, returns null.
+		/// </summary>
+		unsafe public static string GetLayerName(int i)
+		{
+			string s = null;
+
+			switch (i)
+			{
+				case 1:
+					s = CS_SAFECAD2_Objects.WcharToString(CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_LayerName1());
+					break;
+				case 2:
+					s = CS_SAFECAD2_Objects.WcharToString(CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_LayerName2());
+					break;
+				case 3:
+					s = CS_SAFECAD2_Objects.WcharToString(CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_LayerName3());
+					break;
+				case 4:
+					s = CS_SAFECAD2_Objects.WcharToString(CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_LayerName4());
+					break;
+				case 5:
+					s = CS_SAFECAD2_Objects.WcharToString(CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_LayerName5());
+					break;
+			}
+			return s;
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				DeleteData();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+
+}
