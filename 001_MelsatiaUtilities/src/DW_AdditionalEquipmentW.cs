@@ -22,6 +22,61 @@ namespace Melsatia.Utilities
 		public enum AdditionalEquipment
 		{
 			artNone = 0,
+			// The names the dialogs use, each the same value as its art* member.
+			NoItem = artNone,
+			JSM_D12 = artJsmd12,
+			JSM_D12A = artJsmd12a,
+			JSM_D12B = artJsmd12b,
+			JSM_D13 = artJsmd13,
+			JSM_D13A = artJsmd13a,
+			JSM_D13B = artJsmd13b,
+			JSM_D14 = artJsmd14,
+			JSML1A_yellow = artJsml1A_Yellow_OnHorizontal,
+			JSML1A = artJsml1A_Yellow_OnVertical,
+			JSML1B_gray = artJsml1B_Gray_OnHorizontal,
+			JSML1B = artJsml1B_Gray_OnVertical,
+			JSNY5B__D4AA = artJsny5b_Jsmd4AA,
+			JSNY5B__D4B = artJsny5b_Jsmd4B,
+			ADAM_with_M12_and_EVA = artAdamM12_Eva,
+			ADAM_with_3m_cable_and_EVA = artAdam3mCable_Eva,
+			ADAM_with_10m_cable_and_EVA = artAdam10mCable_Eva,
+			ADAM_E_with_M12_and_EVA_E_10m = artAdamE10mCable_EvaE,
+			ADAM_E_with_M12_and_EVA_E_05m = artAdamE05mCableM12_EvaE,
+			ADAM_E_with_M12_and_EVA_E_20m = artAdamE20mCable_EvaE,
+			JSNY8M_24DC_JSM_D4D = artJsny8m_24DC_Jsmd4d,
+			JSNY8S_24DC_JSM_D4D = artJsny8s_24DC_Jsmd4d,
+			JSNY8M_230AC_JSM_D4D = artJsny8m_230AC_Jsmd4d,
+			JSNY8S_230AC_JSM_D4D = artJsny8s_230AC_Jsmd4d,
+			JSNY8M_24DC_JSM_D4C = artJsny8m_24DC_Jsmd4c,
+			JSNY8S_24DC_JSM_D4C = artJsny8s_24DC_Jsmd4c,
+			JSNY8M_230AC_JSM_D4C = artJsny8m_230AC_Jsmd4c,
+			JSNY8S_230AC_JSM_D4C = artJsny8s_230AC_Jsmd4c,
+			JSM_D11B = artJsmd11b,
+			JSM_D11C = artJsmd11c,
+			JSM35K = artJsm35k,
+			JSMD1A = artJsmd1a,
+			JSMD1C = artJsmd1c,
+			JSMD1COutside = artJsmd1c_Outside,
+			UseDoubleProfile = artProfile44x88,
+			JSML4A_yellow = artJsml4A,
+			JSML4B_gray = artJsml4B,
+			GasSpringD22 = artJsmd22,
+			GasSpringD22A = artJsmd22a,
+			GasSpring1 = artGasSpring1,
+			GasSpring2 = artGasSpring2,
+			KnoxD1A = artKnox1_A_B,
+			KnoxD1F = artKnox1_F,
+			MagneD1A = artMagne1A,
+			MagneD1B = artMagne1B,
+			MagneD2A = artMagne2A,
+			MagneD2B = artMagne2B,
+			MagneD2AX = artMagne2AX,
+			MagneD2BX = artMagne2BX,
+			JSM_D21B = artJsmd21b,
+			JSM_D23 = artJsmd23,
+			JSM_D24 = artJsmd24,
+			JSM_D28 = artHandleForMagne,
+			HandleProfileMagneD21B = artHandleForJsmd21b,
 			artJsmd12 = 1,
 			artJsmd12a = 2,
 			artJsmd12b = 3,
@@ -137,6 +192,16 @@ namespace Melsatia.Utilities
 		public unsafe double GetDoorLockMiddleDistance(double frameHeight)
 		{
 			return CS_SAFECAD2_Objects.DW_AdditionalEquipment_GetDoorLockMiddleDistance(m_Equipment, frameHeight);
+		}
+
+		/// <summary>
+		/// Frees the native equipment only when this wrapper owns it.
+		/// </summary>
+		unsafe private void ReleaseEquipment()
+		{
+			if (bDelete && m_Equipment != null)
+				CS_SAFECAD2_Objects.DW_AdditionalEquipment_Delete(m_Equipment);
+			m_Equipment = null;
 		}
 
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

@@ -16,7 +16,170 @@ namespace Melsatia.Utilities
 			ParallelToFencePlane,
 			PlaneOfTheSegment,
 			CurrentUCSPlane,
-			NormalToViewDirection
+			NormalToViewDirection,
+			// The names FormAnnotation uses.
+			Parallel = ParallelToFencePlane,
+			SegmentsPlane = PlaneOfTheSegment,
+			CurrentUCS = CurrentUCSPlane,
+			Normal = NormalToViewDirection
+		}
+
+		/// <summary>
+		/// Allocates new native data; IsFirstTime starts true.
+		/// </summary>
+		unsafe public DlgBlockAnnotationDataW()
+		{
+			m_DlgBlockAnnotationData = CS_SAFECAD2_Objects.DlgBlockAnnotationData_New();
+		}
+
+		unsafe public string ArticleNo
+		{
+			get
+			{
+				return CS_SAFECAD2_Objects.WcharToString(*CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_ArticleNo(m_DlgBlockAnnotationData));
+			}
+			set
+			{
+				CS_SAFECAD2_Objects.SetString(CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_ArticleNo(m_DlgBlockAnnotationData), value);
+			}
+		}
+
+		unsafe public string ArticleDescription
+		{
+			get
+			{
+				return CS_SAFECAD2_Objects.WcharToString(*CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_ArticleDescription(m_DlgBlockAnnotationData));
+			}
+			set
+			{
+				CS_SAFECAD2_Objects.SetString(CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_ArticleDescription(m_DlgBlockAnnotationData), value);
+			}
+		}
+
+		/// <summary>
+		/// A length or height of 0 makes IsLenghtZero or IsHeightZero true.
+		/// </summary>
+		unsafe public double ArticleLength
+		{
+			get
+			{
+				return *CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_ArticleLength(m_DlgBlockAnnotationData);
+			}
+			set
+			{
+				*CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_ArticleLength(m_DlgBlockAnnotationData) = value;
+			}
+		}
+
+		unsafe public double ArticleHeight
+		{
+			get
+			{
+				return *CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_ArticleHeight(m_DlgBlockAnnotationData);
+			}
+			set
+			{
+				*CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_ArticleHeight(m_DlgBlockAnnotationData) = value;
+			}
+		}
+
+		unsafe public string AnnotationLayer
+		{
+			get
+			{
+				return CS_SAFECAD2_Objects.WcharToString(*CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_AnnotationLayer(m_DlgBlockAnnotationData));
+			}
+			set
+			{
+				CS_SAFECAD2_Objects.SetString(CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_AnnotationLayer(m_DlgBlockAnnotationData), value);
+			}
+		}
+
+		unsafe public AnnotationPlaneW Plane
+		{
+			get
+			{
+				return *CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_Plane(m_DlgBlockAnnotationData);
+			}
+			set
+			{
+				*CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_Plane(m_DlgBlockAnnotationData) = value;
+			}
+		}
+
+		/// <summary>
+		/// The number of leader points the user picks, 1 to 4.
+		/// </summary>
+		unsafe public int NumberOfLines
+		{
+			get
+			{
+				return *CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_NumberOfLines(m_DlgBlockAnnotationData);
+			}
+			set
+			{
+				*CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_NumberOfLines(m_DlgBlockAnnotationData) = value;
+			}
+		}
+
+		unsafe public string Annotation
+		{
+			get
+			{
+				return CS_SAFECAD2_Objects.WcharToString(*CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_Annotation(m_DlgBlockAnnotationData));
+			}
+			set
+			{
+				CS_SAFECAD2_Objects.SetString(CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_Annotation(m_DlgBlockAnnotationData), value);
+			}
+		}
+
+		unsafe public string DimensionPrefix
+		{
+			get
+			{
+				return CS_SAFECAD2_Objects.WcharToString(*CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_DimensionPrefix(m_DlgBlockAnnotationData));
+			}
+			set
+			{
+				CS_SAFECAD2_Objects.SetString(CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_DimensionPrefix(m_DlgBlockAnnotationData), value);
+			}
+		}
+
+		unsafe public bool bArticleNo
+		{
+			get
+			{
+				return *CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_bArticleNo(m_DlgBlockAnnotationData);
+			}
+			set
+			{
+				*CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_bArticleNo(m_DlgBlockAnnotationData) = value;
+			}
+		}
+
+		unsafe public bool bArticleLength
+		{
+			get
+			{
+				return *CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_bArticleLength(m_DlgBlockAnnotationData);
+			}
+			set
+			{
+				*CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_bArticleLength(m_DlgBlockAnnotationData) = value;
+			}
+		}
+
+		unsafe public bool bArticleDescription
+		{
+			get
+			{
+				return *CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_bArticleDescription(m_DlgBlockAnnotationData);
+			}
+			set
+			{
+				*CS_SAFECAD2_Objects.DlgBlockAnnotationData_get_bArticleDescription(m_DlgBlockAnnotationData) = value;
+			}
 		}
 
 		/// <summary>

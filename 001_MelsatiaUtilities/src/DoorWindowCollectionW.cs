@@ -111,6 +111,22 @@ namespace Melsatia.Utilities
 			return new DoorWindowDescriptionW(CS_SAFECAD2_Objects.DoorWindowCollection_GetDoorWindow(value));
 		}
 
+		/// <summary>
+		/// The type whose DWName equals dwType. Throws ArgumentException for any other name.
+		/// </summary>
+		unsafe public static DoorWindowDescriptionW GetDoorWindow(string dwType)
+		{
+			return new DoorWindowDescriptionW(CS_SAFECAD2_Objects.DoorWindowCollection_GetDoorWindowByName(dwType));
+		}
+
+		/// <summary>
+		/// The collection is static in the engine, so an instance has nothing of its own to free.
+		/// </summary>
+		unsafe private void ReleaseCollection()
+		{
+			m_DoorWindowCollection = null;
+		}
+
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			if (disposing)

@@ -97,6 +97,173 @@ namespace Melsatia.Utilities
 			}
 		}
 
+		/// <summary>
+		/// A new item of the given door/window type with that type's defaults. The wrapper owns the
+		/// native data, and FenceRows works on its rows.
+		/// </summary>
+		unsafe public DoorWindowParametersW(string dwType)
+		{
+			m_DoorWindowParameters = CS_SAFECAD2_Objects.DoorWindowParameters_New(dwType);
+			bDelete = true;
+			FenceRows = new FenceRowParametersArrayW(CS_SAFECAD2_Objects.DoorWindowParameters_get_FenceRows(m_DoorWindowParameters));
+		}
+
+		/// <summary>
+		/// Each read wraps the equipment inside the native parameters, so changes go straight to them.
+		/// </summary>
+		unsafe public DW_AdditionalEquipmentW AdditionalEquipment
+		{
+			get
+			{
+				return new DW_AdditionalEquipmentW(CS_SAFECAD2_Objects.DoorWindowParameters_get_AdditionalEquipment(m_DoorWindowParameters));
+			}
+		}
+
+		unsafe public string DwType
+		{
+			get
+			{
+				return CS_SAFECAD2_Objects.WcharToString(CS_SAFECAD2_Objects.DoorWindowParameters_get_DwType(m_DoorWindowParameters));
+			}
+		}
+
+		unsafe public double LeftFrameRot
+		{
+			get
+			{
+				return *CS_SAFECAD2_Objects.DoorWindowParameters_get_LeftFrameRot(m_DoorWindowParameters);
+			}
+			set
+			{
+				*CS_SAFECAD2_Objects.DoorWindowParameters_get_LeftFrameRot(m_DoorWindowParameters) = value;
+			}
+		}
+
+		unsafe public double RightFrameRot
+		{
+			get
+			{
+				return *CS_SAFECAD2_Objects.DoorWindowParameters_get_RightFrameRot(m_DoorWindowParameters);
+			}
+			set
+			{
+				*CS_SAFECAD2_Objects.DoorWindowParameters_get_RightFrameRot(m_DoorWindowParameters) = value;
+			}
+		}
+
+		unsafe public double LowestProfileExtension
+		{
+			get
+			{
+				return *CS_SAFECAD2_Objects.DoorWindowParameters_get_LowestProfileExtension(m_DoorWindowParameters);
+			}
+			set
+			{
+				*CS_SAFECAD2_Objects.DoorWindowParameters_get_LowestProfileExtension(m_DoorWindowParameters) = value;
+			}
+		}
+
+		unsafe public double LowestProfileExtension2
+		{
+			get
+			{
+				return *CS_SAFECAD2_Objects.DoorWindowParameters_get_LowestProfileExtension2(m_DoorWindowParameters);
+			}
+			set
+			{
+				*CS_SAFECAD2_Objects.DoorWindowParameters_get_LowestProfileExtension2(m_DoorWindowParameters) = value;
+			}
+		}
+
+		/// <summary>
+		/// -1 means unset.
+		/// </summary>
+		unsafe public double DistanceInHeight
+		{
+			get
+			{
+				return *CS_SAFECAD2_Objects.DoorWindowParameters_get_DistanceInHeight(m_DoorWindowParameters);
+			}
+			set
+			{
+				*CS_SAFECAD2_Objects.DoorWindowParameters_get_DistanceInHeight(m_DoorWindowParameters) = value;
+			}
+		}
+
+		/// <summary>
+		/// 0 marks a type without hinges.
+		/// </summary>
+		unsafe public int NumOfHinges
+		{
+			get
+			{
+				return *CS_SAFECAD2_Objects.DoorWindowParameters_get_NumOfHinges(m_DoorWindowParameters);
+			}
+			set
+			{
+				*CS_SAFECAD2_Objects.DoorWindowParameters_get_NumOfHinges(m_DoorWindowParameters) = value;
+			}
+		}
+
+		unsafe public bool OpeningDoorDirectionIsCodirectionaToSegment
+		{
+			get
+			{
+				return *CS_SAFECAD2_Objects.DoorWindowParameters_get_OpeningDoorDirectionIsCodirectionaToSegment(m_DoorWindowParameters);
+			}
+			set
+			{
+				*CS_SAFECAD2_Objects.DoorWindowParameters_get_OpeningDoorDirectionIsCodirectionaToSegment(m_DoorWindowParameters) = value;
+			}
+		}
+
+		unsafe public bool RightSideOfSegment
+		{
+			get
+			{
+				return *CS_SAFECAD2_Objects.DoorWindowParameters_get_RightSideOfSegment(m_DoorWindowParameters);
+			}
+			set
+			{
+				*CS_SAFECAD2_Objects.DoorWindowParameters_get_RightSideOfSegment(m_DoorWindowParameters) = value;
+			}
+		}
+
+		unsafe public bool HorizontalProfileExists
+		{
+			get
+			{
+				return *CS_SAFECAD2_Objects.DoorWindowParameters_get_HorizontalProfileExists(m_DoorWindowParameters);
+			}
+			set
+			{
+				*CS_SAFECAD2_Objects.DoorWindowParameters_get_HorizontalProfileExists(m_DoorWindowParameters) = value;
+			}
+		}
+
+		unsafe public bool IsHorizontal
+		{
+			get
+			{
+				return CS_SAFECAD2_Objects.DoorWindowParameters_get_IsHorizontal(m_DoorWindowParameters);
+			}
+		}
+
+		unsafe public bool AreHingesHorizontal
+		{
+			get
+			{
+				return CS_SAFECAD2_Objects.DoorWindowParameters_get_AreHingesHorizontal(m_DoorWindowParameters);
+			}
+		}
+
+		unsafe private void ReleaseParameters()
+		{
+			if (bDelete && m_DoorWindowParameters != null)
+				CS_SAFECAD2_Objects.DoorWindowParameters_Delete(m_DoorWindowParameters);
+			m_DoorWindowParameters = null;
+		}
+
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			if (disposing)

@@ -15,6 +15,10 @@ namespace Melsatia.Utilities
 		public enum DialogAction
 		{
 			NewData = 0,
+			// The names the dialogs use.
+			Add = NewData,
+			Create = NewData,
+			Modify = EditData,
 			EditData = 1
 		}
 		#endregion
@@ -84,6 +88,30 @@ namespace Melsatia.Utilities
 		{
 			// Throws NullReferenceException if no handler has been registered.
 			return m_ManagedDialog.fDlgDoorWindowParameters();
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool DlgSelectDWType(ref string DwType)
+		{
+			return m_ManagedDialog.fDlgSelectDWType(ref DwType);
+		}
+
+		public static DialogResult DlgDoorWindowParameters(ref DoorWindowParametersW dwParams, DialogAction dialogAction, double dwHeight,
+			[MarshalAs(UnmanagedType.U1)] bool frameOnly)
+		{
+			return m_ManagedDialog.fDlgDoorWindowParameters(ref dwParams, dialogAction, dwHeight, frameOnly);
+		}
+
+		public static DialogResult DlgFenceParameters(ref FenceParametersW FenceParams, DialogAction DialogAction, ref bool KeepDoorsWindows,
+			[MarshalAs(UnmanagedType.U1)] bool SegmentOnly, [MarshalAs(UnmanagedType.U1)] bool FirstVerticalExists,
+			[MarshalAs(UnmanagedType.U1)] bool LastVerticalExists)
+		{
+			return m_ManagedDialog.fDlgFenceParameters(ref FenceParams, DialogAction, ref KeepDoorsWindows, SegmentOnly, FirstVerticalExists, LastVerticalExists);
+		}
+
+		public static DialogResult DlgBlockAnnotation(ref DlgBlockAnnotationDataW dlgData)
+		{
+			return m_ManagedDialog.fDlgBlockAnnotation(ref dlgData);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]

@@ -42,6 +42,14 @@ namespace Melsatia.Utilities
 		}
 
 		/// <summary>
+		/// True for the materials of express (economy) fences.
+		/// </summary>
+		public static unsafe bool IsForEconomy(int i)
+		{
+			return CS_SAFECAD2_Objects.WallMaterialCollection_IsForEconomy(i);
+		}
+
+		/// <summary>
 		/// Each material name is read from native code on every access. Compare against these
 		/// properties rather than against copied text.
 		/// </summary>

@@ -8,6 +8,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
+using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
 
 [assembly: InternalsVisibleTo("AutoCADHost")]
@@ -86,7 +87,8 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
     public static class Application
     {
         /// <summary>
-        /// Each variable keeps its AutoCAD type: short for the integer ones, double for PDSIZE.
+        /// Each variable keeps its AutoCAD type: short for the integer ones, double for PDSIZE, a
+        /// point for VIEWDIR (the stand-in shows the plan view) and the layer name for CLAYER.
         /// </summary>
         private static readonly Dictionary<string, object> SystemVariables = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
         {
@@ -97,7 +99,10 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
             { "LUNITS", (short)2 },
             { "LUPREC", (short)4 },
             { "ANGDIR", (short)0 },
-            { "DIMZIN", (short)8 }
+            { "DIMZIN", (short)8 },
+            { "ORTHOMODE", (short)0 },
+            { "CLAYER", "0" },
+            { "VIEWDIR", new Point3d(0, 0, 1) }
         };
 
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
@@ -111,11 +116,16 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
         }
 
         /// <summary>
-        /// The value is converted to the variable's type; an unknown name is invalid input.
+        /// The value is converted to the variable's type; an unknown name, or a layer that the
+        /// drawing lacks for CLAYER, is invalid input.
         /// </summary>
         public static void SetSystemVariable(string name, object value)
         {
-            SystemVariables[name] = Convert.ChangeType(value, GetSystemVariable(name).GetType());
+            var converted = Convert.ChangeType(value, GetSystemVariable(name).GetType());
+            var database = HostApplicationServices.WorkingDatabase;
+            if (name.Equals("CLAYER", StringComparison.OrdinalIgnoreCase) && !((LayerTable)database.Get(database.LayerTableId)).Has((string)converted))
+                throw new Runtime.Exception(ErrorStatus.InvalidInput);
+            SystemVariables[name] = converted;
         }
     }
 }

@@ -67,6 +67,11 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             Values = values;
         }
+
+        public TypedValue[] AsArray()
+        {
+            return (TypedValue[])Values.Clone();
+        }
     }
 
     public sealed class ObjectIdCollection : IEnumerable<ObjectId>
@@ -414,7 +419,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public class BlockReference : Entity
     {
-        internal ObjectId BlockTableRecord;
+        /// <summary>
+        /// The block's definition.
+        /// </summary>
+        public ObjectId BlockTableRecord { get; internal set; }
 
         internal override string DxfName
         {
@@ -422,12 +430,18 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
 
         public Point3d Position { get; internal set; }
+
+        /// <summary>
+        /// The angle of the block's X axis in the world XY plane, in radians.
+        /// </summary>
+        public double Rotation { get; internal set; }
+
         public Scale3d ScaleFactors { get; internal set; } = new Scale3d(1, 1, 1);
     }
 
     public class AttributeDefinition : Entity
     {
-        internal string Tag;
+        public string Tag { get; internal set; }
 
         internal override string DxfName
         {

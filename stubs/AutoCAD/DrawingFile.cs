@@ -7,7 +7,7 @@
 //   <block name="POLYCARBONATE">
 //     <attdef tag="ARTICLENO" text="40-039-12" />
 //   </block>
-//   <insert handle="2A" block="POLYCARBONATE" at="0,0,0" scale="2020,1,864" layer="0">
+//   <insert handle="2A" block="POLYCARBONATE" at="0,0,0" scale="2020,1,864" rotation="0" layer="0">
 //     <xdata app="SAFECAD" text="..." />
 //   </insert>
 //   <polyline3d handle="30" points="0,0,0 1000,0,0 1000,500,0" closed="false" />
@@ -101,6 +101,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
                         {
                             BlockTableRecord = Block(database, (string)element.Attribute("block")).ObjectId,
                             Position = Point(element, "at"),
+                            Rotation = (double?)element.Attribute("rotation") ?? 0,
                             ScaleFactors = element.Attribute("scale") == null ? new Scale3d(1, 1, 1) : new Scale3d(scale.X, scale.Y, scale.Z)
                         };
                         break;

@@ -8,6 +8,7 @@ using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
 
 namespace Autodesk.AutoCAD.EditorInput
@@ -24,6 +25,11 @@ namespace Autodesk.AutoCAD.EditorInput
     {
         internal const string Cancel = "*Cancel*";
         private readonly Document _document;
+
+        /// <summary>
+        /// The current UCS, as the matrix from UCS to world coordinates.
+        /// </summary>
+        public Matrix3d CurrentUserCoordinateSystem { get; set; } = Matrix3d.Identity;
 
         internal Editor(Document document)
         {
@@ -140,7 +146,9 @@ namespace Autodesk.AutoCAD.EditorInput
         }
 
         /// <summary>
-        /// The answer is the entity's handle in hexadecimal, as the drawing file gives it.
+        /// The answer is the entity's handle in hexadecimal, as the drawing file gives it, and
+        /// optionally the picked point after a space ("2A 100,0,500"). Without one a block is
+        /// picked at its insertion point, anything else at the origin.
         /// </summary>
         public PromptEntityResult GetEntity(PromptEntityOptions options)
         {
@@ -149,14 +157,17 @@ namespace Autodesk.AutoCAD.EditorInput
                 Console.Write(options.Message);
                 var answer = ReadAnswer();
                 if (IsCancel(answer))
-                    return new PromptEntityResult(PromptStatus.Cancel, ObjectId.Null);
+                    return new PromptEntityResult(PromptStatus.Cancel, ObjectId.Null, new Point3d());
                 answer = answer.Trim();
                 if (answer.Length == 0)
-                    return new PromptEntityResult(PromptStatus.None, ObjectId.Null);
+                    return new PromptEntityResult(PromptStatus.None, ObjectId.Null, new Point3d());
+                var parts = answer.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
                 long handle;
                 DBObject found;
-                if (!long.TryParse(answer, System.Globalization.NumberStyles.HexNumber, null, out handle) ||
-                    !_document.Database.Objects.TryGetValue(handle, out found) || !(found is Entity))
+                var picked = new Point3d();
+                if (!long.TryParse(parts[0], System.Globalization.NumberStyles.HexNumber, null, out handle) ||
+                    !_document.Database.Objects.TryGetValue(handle, out found) || !(found is Entity) ||
+                    (parts.Length > 1 && !Point3d.TryParse(parts[1], out picked)))
                 {
                     Console.Write("\nNo object found.");
                     continue;
@@ -166,7 +177,9 @@ namespace Autodesk.AutoCAD.EditorInput
                     Console.Write(options.RejectMessage);
                     continue;
                 }
-                return new PromptEntityResult(PromptStatus.OK, found.ObjectId);
+                if (parts.Length == 1 && found is BlockReference)
+                    picked = ((BlockReference)found).Position;
+                return new PromptEntityResult(PromptStatus.OK, found.ObjectId, picked);
             }
         }
 
@@ -316,14 +329,16 @@ namespace Autodesk.AutoCAD.EditorInput
 
     public sealed class PromptEntityResult
     {
-        internal PromptEntityResult(PromptStatus status, ObjectId objectId)
+        internal PromptEntityResult(PromptStatus status, ObjectId objectId, Point3d pickedPoint)
         {
             Status = status;
             ObjectId = objectId;
+            PickedPoint = pickedPoint;
         }
 
         public PromptStatus Status { get; }
         public ObjectId ObjectId { get; }
+        public Point3d PickedPoint { get; }
     }
 
     /// <summary>

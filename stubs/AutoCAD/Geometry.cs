@@ -18,6 +18,16 @@ namespace Autodesk.AutoCAD.Geometry
         public double Y { get; }
         public double Z { get; }
 
+        public Point3d TransformBy(Matrix3d matrix)
+        {
+            return matrix.Apply(this);
+        }
+
+        public static Vector3d operator -(Point3d a, Point3d b)
+        {
+            return new Vector3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
+        }
+
         public double DistanceTo(Point3d point)
         {
             return Math.Sqrt((X - point.X) * (X - point.X) + (Y - point.Y) * (Y - point.Y) + (Z - point.Z) * (Z - point.Z));
@@ -43,6 +53,106 @@ namespace Autodesk.AutoCAD.Geometry
         public override string ToString()
         {
             return string.Format(CultureInfo.InvariantCulture, "({0},{1},{2})", X, Y, Z);
+        }
+    }
+
+    public struct Vector3d
+    {
+        public Vector3d(double x, double y, double z)
+        {
+            X = x;
+            Y = y;
+            Z = z;
+        }
+
+        public static Vector3d XAxis { get { return new Vector3d(1, 0, 0); } }
+        public static Vector3d YAxis { get { return new Vector3d(0, 1, 0); } }
+        public static Vector3d ZAxis { get { return new Vector3d(0, 0, 1); } }
+
+        public double X { get; }
+        public double Y { get; }
+        public double Z { get; }
+
+        public double Length
+        {
+            get { return Math.Sqrt(X * X + Y * Y + Z * Z); }
+        }
+
+        public Vector3d GetNormal()
+        {
+            return new Vector3d(X / Length, Y / Length, Z / Length);
+        }
+
+        public Vector3d CrossProduct(Vector3d v)
+        {
+            return new Vector3d(Y * v.Z - Z * v.Y, Z * v.X - X * v.Z, X * v.Y - Y * v.X);
+        }
+    }
+
+    /// <summary>
+    /// A rigid transformation, as coordinate systems give it: a rotation and a translation.
+    /// </summary>
+    public struct Matrix3d
+    {
+        // Where the world's axes and origin go.
+        private readonly Vector3d _x, _y, _z;
+        private readonly Point3d _origin;
+        private readonly bool _set;
+
+        private Matrix3d(Point3d origin, Vector3d xAxis, Vector3d yAxis, Vector3d zAxis)
+        {
+            _origin = origin;
+            _x = xAxis;
+            _y = yAxis;
+            _z = zAxis;
+            _set = true;
+        }
+
+        public static Matrix3d Identity
+        {
+            get { return new Matrix3d(new Point3d(), Vector3d.XAxis, Vector3d.YAxis, Vector3d.ZAxis); }
+        }
+
+        private Vector3d XAxis { get { return _set ? _x : Vector3d.XAxis; } }
+        private Vector3d YAxis { get { return _set ? _y : Vector3d.YAxis; } }
+        private Vector3d ZAxis { get { return _set ? _z : Vector3d.ZAxis; } }
+
+        /// <summary>
+        /// Maps the first coordinate system onto the second; from the world's axes this is the
+        /// matrix of a UCS. The axes must be unit vectors at right angles.
+        /// </summary>
+        public static Matrix3d AlignCoordinateSystem(Point3d fromOrigin, Vector3d fromXAxis, Vector3d fromYAxis, Vector3d fromZAxis,
+                                                     Point3d toOrigin, Vector3d toXAxis, Vector3d toYAxis, Vector3d toZAxis)
+        {
+            var from = new Matrix3d(fromOrigin, fromXAxis, fromYAxis, fromZAxis);
+            var to = new Matrix3d(toOrigin, toXAxis, toYAxis, toZAxis);
+            return to.Compose(from.Inverse());
+        }
+
+        private Matrix3d Compose(Matrix3d inner)
+        {
+            var outer = this;
+            var zero = Apply(new Point3d());
+            Func<Vector3d, Vector3d> rotate = v => outer.Apply(new Point3d(v.X, v.Y, v.Z)) - zero;
+            return new Matrix3d(Apply(inner.Apply(new Point3d())), rotate(inner.XAxis), rotate(inner.YAxis), rotate(inner.ZAxis));
+        }
+
+        public Matrix3d Inverse()
+        {
+            var x = new Vector3d(XAxis.X, YAxis.X, ZAxis.X);
+            var y = new Vector3d(XAxis.Y, YAxis.Y, ZAxis.Y);
+            var z = new Vector3d(XAxis.Z, YAxis.Z, ZAxis.Z);
+            var o = new Point3d(-(x.X * _origin.X + y.X * _origin.Y + z.X * _origin.Z),
+                                -(x.Y * _origin.X + y.Y * _origin.Y + z.Y * _origin.Z),
+                                -(x.Z * _origin.X + y.Z * _origin.Y + z.Z * _origin.Z));
+            return new Matrix3d(o, x, y, z);
+        }
+
+        internal Point3d Apply(Point3d p)
+        {
+            return new Point3d(_origin.X + p.X * XAxis.X + p.Y * YAxis.X + p.Z * ZAxis.X,
+                               _origin.Y + p.X * XAxis.Y + p.Y * YAxis.Y + p.Z * ZAxis.Y,
+                               _origin.Z + p.X * XAxis.Z + p.Y * YAxis.Z + p.Z * ZAxis.Z);
         }
     }
 
