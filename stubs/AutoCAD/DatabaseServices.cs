@@ -128,7 +128,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public TransactionManager TransactionManager { get; }
         public ObjectId BlockTableId { get; private set; }
         public ObjectId LayerTableId { get; private set; }
-        internal ObjectId RegAppTableId { get; private set; }
+        public ObjectId RegAppTableId { get; private set; }
         internal ObjectId ModelSpaceId { get; private set; }
 
         internal BlockTableRecord ModelSpace
@@ -239,6 +239,14 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public DBObject GetObject(ObjectId id, OpenMode mode)
         {
             return _manager.GetObject(id, mode);
+        }
+
+        /// <summary>
+        /// A record is part of the database once its table has added it, so there is nothing
+        /// more to do.
+        /// </summary>
+        public void AddNewlyCreatedDBObject(DBObject obj, bool add)
+        {
         }
 
         public void Commit()
@@ -513,11 +521,11 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
     }
 
-    internal sealed class RegAppTable : SymbolTable
+    public sealed class RegAppTable : SymbolTable
     {
     }
 
-    internal sealed class RegAppTableRecord : SymbolTableRecord
+    public sealed class RegAppTableRecord : SymbolTableRecord
     {
     }
 

@@ -1,0 +1,93 @@
+using System.Data;
+using System.IO;
+using System.Linq;
+using Melsatia.SafeCAD6.UI;
+using Melsatia.Utilities;
+using Xunit;
+
+namespace MelsatiaSafeCAD.Tests
+{
+    /// <summary>
+    /// The plug-in's start and the settings it reads and writes.
+    /// </summary>
+    public class StartTests
+    {
+        [Fact]
+        public void LoadingThePlugInReadsTheSettingsAndHandsThemToTheEngine()
+        {
+            var output = Host.Start(null);
+            Assert.DoesNotContain("Error", output);
+            Assert.Contains("Command:", output);
+            Assert.Equal(2000, DbxUtil2008.InitialHeight);
+            Assert.Equal(1056, DbxUtil2008.InitialVertDistanceForEconomyFence);
+            Assert.Equal(GlobalVariables.SymbolFolder, DbxUtil2008.SymbolFolder);
+            Assert.EndsWith("ProgramData\\", DbxUtil2008.SafeCadFolder);
+            // The built-in fence templates are made from those values and saved.
+            var saved = new DataSet();
+            saved.ReadXml(Host.Data("SafeCAD Data.xml"));
+            var templates = saved.Tables[GlobalVariables.TblFenceDefaults.Name].Rows;
+            Assert.Equal(2, templates.Count);
+            Assert.Equal(2000.0, (double)templates[1]["Height"]);
+        }
+
+        [Fact]
+        public void SettingsWritesThroughTheRegisteredHandlerAreSavedAndReadBack()
+        {
+            Host.Start(null);
+            ScXmlRegistryN.SetString("SerialNumber", "SC6-0042");
+            ScXmlRegistryN.SetInt64("Reserved1", 7300);
+            ScXmlRegistryN.SetString("Unknown", "ignored");
+            Assert.Contains("<SafeCADSerialNumber>SC6-0042</SafeCADSerialNumber>", File.ReadAllText(Host.Data("SafeCAD Data.xml")));
+
+            GlobalVariables.Read();
+            Assert.Equal("SC6-0042", GlobalVariables.SerialNumber);
+            Assert.Equal(7300, GlobalVariables.Reserved1);
+        }
+
+        [Fact]
+        public void EveryDoorWindowTypeGetsItsDefaultTemplateWithItsDefaultEquipment()
+        {
+            Host.Start(null);
+            foreach (var i in Enumerable.Range(0, DoorWindowCollectionW.Length))
+            {
+                var type = DoorWindowCollectionW.GetDoorWindow(i);
+                var rows = GlobalVariables.TblDwTemplateOptions.GetRows(type.DWName);
+                Assert.Single(rows);
+                Assert.True((bool)rows[0]["UserDefault"]);
+                Assert.Equal(string.Join(",", Enumerable.Range(0, type.DefaultEquipmentLength).Select(type.GetDefaultEquipmentItem)), rows[0]["AdditionalEquipment"]);
+            }
+            Assert.Equal("1,9", GlobalVariables.TblDwTemplateOptions.GetRows(DoorWindowCollectionW.Door)[0]["AdditionalEquipment"]);
+        }
+
+        [Fact]
+        public void FenceTemplatesKeepOneUserDefaultPerKindAndTheirRows()
+        {
+            Host.Start(null);
+            var tbl = GlobalVariables.TblFenceDefaults.GetUserDefaultParameters(false);
+            tbl.FenceRows.Length = 3;
+            tbl.FenceRows.Item(2).DistanceFromGround = 1999.5;
+            tbl.FenceRows.Item(2).Material = WallMaterialCollectionW.Polycarbonate;
+            GlobalVariables.TblFenceDefaults.AddRow(GlobalVariables.TblFenceDefaults.GetNewTemplateNo(), "Three rows", false, tbl);
+            var express = GlobalVariables.TblFenceDefaults.GetUserDefaultParameters(true);
+            express.FenceRows.Length = 0;
+            GlobalVariables.TblFenceDefaults.AddRow(GlobalVariables.TblFenceDefaults.GetNewTemplateNo(), "No rows", false, express);
+
+            GlobalVariables.TblFenceDefaults.SetUserDefault(2);
+            GlobalVariables.TblFenceDefaults.SetUserDefault(3);
+            var standard = GlobalVariables.TblFenceDefaults.GetUserDefaultParameters(false);
+            Assert.Equal(3, standard.FenceRows.Length);
+            Assert.Equal(1999.5, standard.FenceRows.Item(2).DistanceFromGround);
+            Assert.Equal(WallMaterialCollectionW.Polycarbonate, standard.FenceRows.Item(2).Material);
+            Assert.Equal(0, GlobalVariables.TblFenceDefaults.GetUserDefaultParameters(true).FenceRows.Length);
+
+            // Deleting the standard user default hands it back to the built-in standard template,
+            // and the express template after it moves down to number 2.
+            GlobalVariables.TblFenceDefaults.Delete(2);
+            Assert.Equal(2, GlobalVariables.TblFenceDefaults.GetUserDefaultParameters(false).FenceRows.Length);
+            Assert.Equal(0, GlobalVariables.TblFenceDefaults.GetUserDefaultParameters(true).FenceRows.Length);
+            var rows = GlobalVariables.DsGlobalVariables.Tables[GlobalVariables.TblFenceDefaults.Name].Select("", "TemplateNo");
+            Assert.Equal(new[] { 0, 1, 2 }, rows.Select(row => (int)row["TemplateNo"]));
+            Assert.Equal("No rows", rows[2]["TemplateName"]);
+        }
+    }
+}
