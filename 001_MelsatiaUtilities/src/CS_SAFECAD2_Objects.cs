@@ -456,6 +456,13 @@ namespace Melsatia.Utilities
 			}
 		}
 
+		public static DoorWindowParameters* DoorWindowParameters_Clone(DoorWindowParameters* src)
+		{
+			DoorWindowParameters* p = Alloc<DoorWindowParameters>();
+			DoorWindowParameters_GetParameters(p, src);
+			return p;
+		}
+
 		/// <summary>
 		/// The last row keeps distFromGroundLast and the others are spaced evenly below it, from the
 		/// bottom of the door.

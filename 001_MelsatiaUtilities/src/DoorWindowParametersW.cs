@@ -109,6 +109,18 @@ namespace Melsatia.Utilities
 		}
 
 		/// <summary>
+		/// A copy with its own native data, rows included, for a dialog to edit.
+		/// </summary>
+		unsafe public DoorWindowParametersW Clone()
+		{
+			DoorWindowParametersW copy = (DoorWindowParametersW)MemberwiseClone();
+			copy.m_DoorWindowParameters = CS_SAFECAD2_Objects.DoorWindowParameters_Clone(m_DoorWindowParameters);
+			copy.bDelete = true;
+			copy.FenceRows = new FenceRowParametersArrayW(CS_SAFECAD2_Objects.DoorWindowParameters_get_FenceRows(copy.m_DoorWindowParameters));
+			return copy;
+		}
+
+		/// <summary>
 		/// Each read wraps the equipment inside the native parameters, so changes go straight to them.
 		/// </summary>
 		unsafe public DW_AdditionalEquipmentW AdditionalEquipment

@@ -12,7 +12,7 @@ namespace Melsatia.SafeCAD6
     /// <summary>
     /// Runs when AutoCAD loads the plug-in: reads the settings, hands them to the drawing engine,
     /// makes sure the built-in fence templates exist, registers the XData application name in the
-    /// drawing and registers the handler that the engine's settings writes go to.
+    /// drawing and registers the handlers that the engine's settings writes and dialogs go to.
     /// </summary>
     public class SafeCadApplication : IExtensionApplication
     {
@@ -26,8 +26,9 @@ namespace Melsatia.SafeCAD6
                 GlobalVariables.SaveToDbx();
                 GlobalVariables.TblFenceDefaults.InitializeIfTableIsEmpty();
                 RegisterXDataApplication();
-                // Building the handler clears the registered one, so it is registered afterwards.
+                // Building a handler clears the registered one, so each is registered afterwards.
                 ScXmlRegistryN.SetInstance(new ScXmlRegistryGlobal());
+                ManagedDialogN.SetInstance(new ManagedDialogGlobal());
             }
             catch (System.Exception ex)
             {

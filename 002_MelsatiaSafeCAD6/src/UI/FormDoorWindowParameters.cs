@@ -10,7 +10,7 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
 
 using Melsatia.Utilities;
-using Melsatia.Utilities.ManagedDialogN;
+using DialogAction = Melsatia.Utilities.ManagedDialogN.DialogAction;
 using Melsatia.SafeCAD6.UI.UserControls;
 
 

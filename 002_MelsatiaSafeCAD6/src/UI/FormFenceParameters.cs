@@ -10,11 +10,9 @@ using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
-using ccseSafeCAD2_ObjectsW;
 
 using FenceParametersW = Melsatia.Utilities.FenceParametersW;
 using Melsatia.Utilities;
-using Melsatia.SafeCAD6.BusinessFactory;
 
 namespace Melsatia.SafeCAD6.UI
 {

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using Melsatia.Objects;
 using Melsatia.SafeCAD6;
 using Melsatia.Utilities;
 

@@ -502,6 +502,9 @@ namespace Melsatia.SafeCAD6.UI
                 {
                     rows[i]["TemplateNo"] = (int)rows[i]["TemplateNo"] - 1;
                 }
+                // A deleted row that was already accepted stays in Rows until the deletion is
+                // accepted, and reading it there throws.
+                tbl.AcceptChanges();
                 GlobalVariables.SaveToXml();
             }
 

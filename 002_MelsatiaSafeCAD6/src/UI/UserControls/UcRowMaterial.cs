@@ -5,6 +5,8 @@ using System.Windows.Forms;
 
 namespace Melsatia.SafeCAD6.UI.UserControls
 {
+	using Utilities = global::Melsatia.Utilities;
+
 	public class UcRowMaterial : System.Windows.Forms.UserControl
 	{
 		#region Components, Variables and Constructors
