@@ -6,6 +6,7 @@ using Melsatia.SafeCAD6.UI;
 using Melsatia.Utilities;
 
 [assembly: ExtensionApplication(typeof(SafeCadApplication))]
+[assembly: CommandClass(typeof(MyCommands))]
 
 namespace Melsatia.SafeCAD6
 {

@@ -100,6 +100,7 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
             { "LUPREC", (short)4 },
             { "ANGDIR", (short)0 },
             { "DIMZIN", (short)8 },
+            { "DIMDLI", 3.75 },
             { "ORTHOMODE", (short)0 },
             { "CLAYER", "0" },
             { "VIEWDIR", new Point3d(0, 0, 1) }

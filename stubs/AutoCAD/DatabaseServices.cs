@@ -24,6 +24,11 @@ namespace Autodesk.AutoCAD.DatabaseServices
         OpenForReadAndReadShare = 1
     }
 
+    public enum Poly3dType
+    {
+        SimplePoly = 0
+    }
+
     public enum DxfCode
     {
         ExtendedDataAsciiString = 1000,
@@ -38,12 +43,17 @@ namespace Autodesk.AutoCAD.DatabaseServices
             Handle = handle;
         }
 
-        internal Database Database { get; }
+        public Database Database { get; }
         internal long Handle { get; }
 
         public static ObjectId Null
         {
             get { return new ObjectId(); }
+        }
+
+        public bool IsNull
+        {
+            get { return Database == null; }
         }
     }
 
@@ -127,6 +137,14 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public TransactionManager TransactionManager { get; }
         public ObjectId BlockTableId { get; private set; }
+
+        /// <summary>
+        /// The stand-in keeps no dimension styles, so this is the null id.
+        /// </summary>
+        public ObjectId Dimstyle
+        {
+            get { return ObjectId.Null; }
+        }
         public ObjectId LayerTableId { get; private set; }
         public ObjectId RegAppTableId { get; private set; }
         internal ObjectId ModelSpaceId { get; private set; }
@@ -143,7 +161,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             BlockTableId = Add(new BlockTable());
             LayerTableId = Add(new LayerTable());
             RegAppTableId = Add(new RegAppTable());
-            ModelSpaceId = ((BlockTable)Get(BlockTableId)).Add(new BlockTableRecord { Name = "*Model_Space" });
+            ModelSpaceId = ((BlockTable)Get(BlockTableId)).Add(new BlockTableRecord { Name = BlockTableRecord.ModelSpace });
             ((LayerTable)Get(LayerTableId)).Add(new LayerTableRecord { Name = "0", Color = Color.FromIndex(7) });
             ((RegAppTable)Get(RegAppTableId)).Add(new RegAppTableRecord { Name = "ACAD" });
         }
@@ -381,6 +399,16 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         internal List<Point3d> Vertices = new List<Point3d>();
 
+        internal Polyline3d()
+        {
+        }
+
+        public Polyline3d(Poly3dType polyType, Point3dCollection vertices, bool closed)
+        {
+            Vertices.AddRange(vertices);
+            Closed = closed;
+        }
+
         internal override string DxfName
         {
             get { return "POLYLINE"; }
@@ -411,18 +439,50 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             get { return "DIMENSION"; }
         }
+
+        /// <summary>
+        /// The normal of the dimension's plane.
+        /// </summary>
+        public Vector3d Normal { get; set; } = Vector3d.ZAxis;
+
+        public abstract double Measurement { get; }
     }
 
     /// <summary>
     /// A linear dimension: the two measured points, a point on the dimension line and the angle of
-    /// the dimension line in radians.
+    /// the dimension line in radians, from the X axis of the dimension's plane.
     /// </summary>
     public class RotatedDimension : Dimension
     {
-        public Point3d XLine1Point { get; internal set; }
-        public Point3d XLine2Point { get; internal set; }
-        public Point3d DimLinePoint { get; internal set; }
-        public double Rotation { get; internal set; }
+        internal RotatedDimension()
+        {
+        }
+
+        public RotatedDimension(double rotation, Point3d xLine1Point, Point3d xLine2Point, Point3d dimensionLinePoint, string dimensionText, ObjectId dimensionStyle)
+        {
+            Rotation = rotation;
+            XLine1Point = xLine1Point;
+            XLine2Point = xLine2Point;
+            DimLinePoint = dimensionLinePoint;
+        }
+
+        public Point3d XLine1Point { get; set; }
+        public Point3d XLine2Point { get; set; }
+        public Point3d DimLinePoint { get; set; }
+        public double Rotation { get; set; }
+
+        /// <summary>
+        /// The distance of the two points along the dimension line.
+        /// </summary>
+        public override double Measurement
+        {
+            get
+            {
+                var plane = new Plane(new Point3d(), Normal);
+                var along = Math.Cos(Rotation) * plane.XAxis + Math.Sin(Rotation) * plane.YAxis;
+                return Math.Abs((XLine2Point - XLine1Point).DotProduct(along));
+            }
+        }
     }
 
     public class BlockReference : Entity
@@ -534,9 +594,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
     /// </summary>
     public sealed class BlockTableRecord : SymbolTableRecord, IEnumerable<ObjectId>
     {
+        public const string ModelSpace = "*Model_Space";
         internal List<ObjectId> Entities = new List<ObjectId>();
 
-        internal ObjectId AppendEntity(Entity entity, long handle = 0)
+        public ObjectId AppendEntity(Entity entity)
+        {
+            return AppendEntity(entity, 0);
+        }
+
+        internal ObjectId AppendEntity(Entity entity, long handle)
         {
             var id = Database.Add(entity, handle);
             Entities.Add(id);

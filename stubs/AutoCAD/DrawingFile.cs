@@ -11,7 +11,7 @@
 //     <xdata app="SAFECAD" text="..." />
 //   </insert>
 //   <polyline3d handle="30" points="0,0,0 1000,0,0 1000,500,0" closed="false" />
-//   <dimension handle="31" xline1="0,0,0" xline2="1000,0,0" dimline="500,300,0" rotation="0" />
+//   <dimension handle="31" xline1="0,0,0" xline2="1000,0,0" dimline="500,300,0" rotation="0" normal="0,0,1" />
 // </drawing>
 //
 // Entities directly under <drawing> are in model space, the others in their block. Handles are
@@ -122,7 +122,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
                             XLine1Point = Point(element, "xline1"),
                             XLine2Point = Point(element, "xline2"),
                             DimLinePoint = Point(element, "dimline"),
-                            Rotation = (double?)element.Attribute("rotation") ?? 0
+                            Rotation = (double?)element.Attribute("rotation") ?? 0,
+                            Normal = element.Attribute("normal") == null ? Vector3d.ZAxis : Point(element, "normal") - new Point3d()
                         };
                         break;
                     default:

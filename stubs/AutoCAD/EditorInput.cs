@@ -116,6 +116,35 @@ namespace Autodesk.AutoCAD.EditorInput
             }
         }
 
+        /// <summary>
+        /// The answer is a point "x,y,z" in the current UCS (z may be left out). Enter gives None,
+        /// which ends a point list; any other text asks again.
+        /// </summary>
+        public PromptPointResult GetPoint(PromptPointOptions options)
+        {
+            while (true)
+            {
+                Console.Write(options.Message);
+                var answer = ReadAnswer();
+                if (IsCancel(answer))
+                    return new PromptPointResult(PromptStatus.Cancel, new Point3d());
+                Point3d point;
+                if (answer.Trim().Length == 0 && options.AllowNone)
+                    return new PromptPointResult(PromptStatus.None, new Point3d());
+                if (Point3d.TryParse(answer, out point))
+                    return new PromptPointResult(PromptStatus.OK, point);
+                Console.Write("\nPoint or option keyword required.");
+            }
+        }
+
+        /// <summary>
+        /// The stand-in draws nothing, so it only says what AutoCAD says.
+        /// </summary>
+        public void Regen()
+        {
+            Console.Write("\nRegenerating model.");
+        }
+
         private IEnumerable<Entity> ModelSpaceEntities
         {
             get { return _document.Database.ModelSpace.Entities.Select(id => (Entity)_document.Database.Get(id)); }
@@ -294,6 +323,29 @@ namespace Autodesk.AutoCAD.EditorInput
 
         public PromptStatus Status { get; }
         public SelectionSet Value { get; }
+    }
+
+    public sealed class PromptPointOptions
+    {
+        public PromptPointOptions(string message)
+        {
+            Message = message;
+        }
+
+        internal string Message { get; }
+        public bool AllowNone { get; set; }
+    }
+
+    public sealed class PromptPointResult
+    {
+        internal PromptPointResult(PromptStatus status, Point3d value)
+        {
+            Status = status;
+            Value = value;
+        }
+
+        public PromptStatus Status { get; }
+        public Point3d Value { get; }
     }
 
     public sealed class PromptEntityOptions

@@ -28,6 +28,11 @@ namespace Autodesk.AutoCAD.Geometry
             return new Vector3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
         }
 
+        public static Point3d operator +(Point3d p, Vector3d v)
+        {
+            return new Point3d(p.X + v.X, p.Y + v.Y, p.Z + v.Z);
+        }
+
         public double DistanceTo(Point3d point)
         {
             return Math.Sqrt((X - point.X) * (X - point.X) + (Y - point.Y) * (Y - point.Y) + (Z - point.Z) * (Z - point.Z));
@@ -87,6 +92,76 @@ namespace Autodesk.AutoCAD.Geometry
         {
             return new Vector3d(Y * v.Z - Z * v.Y, Z * v.X - X * v.Z, X * v.Y - Y * v.X);
         }
+
+        public double DotProduct(Vector3d v)
+        {
+            return X * v.X + Y * v.Y + Z * v.Z;
+        }
+
+        public static Vector3d operator *(double factor, Vector3d v)
+        {
+            return new Vector3d(factor * v.X, factor * v.Y, factor * v.Z);
+        }
+
+        public static Vector3d operator +(Vector3d a, Vector3d b)
+        {
+            return new Vector3d(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
+        }
+
+        public static Vector3d operator -(Vector3d a, Vector3d b)
+        {
+            return new Vector3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
+        }
+
+        public Vector3d TransformBy(Matrix3d matrix)
+        {
+            return matrix.Apply(new Point3d(X, Y, Z)) - matrix.Apply(new Point3d());
+        }
+
+        /// <summary>
+        /// Turned by angle (radians) counter-clockwise about axis.
+        /// </summary>
+        public Vector3d RotateBy(double angle, Vector3d axis)
+        {
+            var k = axis.GetNormal();
+            return Math.Cos(angle) * this + Math.Sin(angle) * k.CrossProduct(this) + (k.DotProduct(this) * (1 - Math.Cos(angle))) * k;
+        }
+
+        /// <summary>
+        /// The angle of the vector projected onto the plane, from the plane's X axis, counter-
+        /// clockwise about its normal, 0 to 2 pi.
+        /// </summary>
+        public double AngleOnPlane(Plane plane)
+        {
+            var angle = Math.Atan2(DotProduct(plane.YAxis), DotProduct(plane.XAxis));
+            return angle < 0 ? angle + 2 * Math.PI : angle;
+        }
+    }
+
+    /// <summary>
+    /// A plane through a point with a normal. Its X axis follows AutoCAD's arbitrary axis rule,
+    /// as the object coordinate systems of planar entities do.
+    /// </summary>
+    public sealed class Plane
+    {
+        public Plane(Point3d origin, Vector3d normal)
+        {
+            Normal = normal.GetNormal();
+            var near = Math.Abs(Normal.X) < 1.0 / 64 && Math.Abs(Normal.Y) < 1.0 / 64;
+            XAxis = (near ? Vector3d.YAxis : Vector3d.ZAxis).CrossProduct(Normal).GetNormal();
+            YAxis = Normal.CrossProduct(XAxis);
+        }
+
+        public Vector3d Normal { get; }
+        internal Vector3d XAxis { get; }
+        internal Vector3d YAxis { get; }
+    }
+
+    /// <summary>
+    /// Points in the order they were added.
+    /// </summary>
+    public sealed class Point3dCollection : System.Collections.Generic.List<Point3d>
+    {
     }
 
     /// <summary>
@@ -106,6 +181,15 @@ namespace Autodesk.AutoCAD.Geometry
             _y = yAxis;
             _z = zAxis;
             _set = true;
+        }
+
+        /// <summary>
+        /// From the plane's own coordinates (its X axis by the arbitrary axis rule) to the world.
+        /// </summary>
+        public static Matrix3d PlaneToWorld(Vector3d normal)
+        {
+            var plane = new Plane(new Point3d(), normal);
+            return new Matrix3d(new Point3d(), plane.XAxis, plane.YAxis, plane.Normal);
         }
 
         public static Matrix3d Identity
@@ -135,6 +219,15 @@ namespace Autodesk.AutoCAD.Geometry
             var zero = Apply(new Point3d());
             Func<Vector3d, Vector3d> rotate = v => outer.Apply(new Point3d(v.X, v.Y, v.Z)) - zero;
             return new Matrix3d(Apply(inner.Apply(new Point3d())), rotate(inner.XAxis), rotate(inner.YAxis), rotate(inner.ZAxis));
+        }
+
+        /// <summary>
+        /// Equal within a millionth in every origin and axis coordinate.
+        /// </summary>
+        public bool IsEqualTo(Matrix3d other)
+        {
+            Func<Vector3d, Vector3d, bool> same = (a, b) => (a - b).Length < 1e-6;
+            return same(_origin - new Point3d(), other._origin - new Point3d()) && same(XAxis, other.XAxis) && same(YAxis, other.YAxis) && same(ZAxis, other.ZAxis);
         }
 
         public Matrix3d Inverse()

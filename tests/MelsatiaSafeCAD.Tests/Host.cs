@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using Autodesk.AutoCAD.DatabaseServices;
 using Melsatia.SafeCAD6;
 
 namespace MelsatiaSafeCAD.Tests
@@ -56,6 +59,31 @@ namespace MelsatiaSafeCAD.Tests
                 Console.SetOut(stdout);
             }
             return output.ToString();
+        }
+
+        /// <summary>
+        /// Writes a drawing in the stand-in's format into the test folder and returns its path.
+        /// </summary>
+        public static string Drawing(string name, string entities)
+        {
+            var path = Path.Combine(Folder, name + ".dwg");
+            Directory.CreateDirectory(Folder);
+            File.WriteAllText(path, "<drawing>" + entities + "</drawing>");
+            return path;
+        }
+
+        /// <summary>
+        /// The entities of the active drawing's model space, in the order they were added.
+        /// </summary>
+        public static List<Entity> ModelSpace()
+        {
+            var db = HostApplicationServices.WorkingDatabase;
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var blocks = (BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForRead);
+                var modelSpace = (BlockTableRecord)tr.GetObject(blocks[BlockTableRecord.ModelSpace], OpenMode.ForRead);
+                return modelSpace.Cast<ObjectId>().Select(id => (Entity)tr.GetObject(id, OpenMode.ForRead)).ToList();
+            }
         }
 
         /// <summary>

@@ -10,7 +10,8 @@ namespace MelsatiaSafeCAD.Tests
     /// <summary>
     /// Drives modal dialogs as a user would. A WinForms timer ticks inside the dialog's own message
     /// loop; each step waits until its form is shown and no message box is open above it, then
-    /// runs from that loop. Message boxes are answered the same way and their texts kept. A failed
+    /// runs from that loop. Message boxes and file dialogs are answered the same way, the boxes'
+    /// texts kept. A failed
     /// step, or a dialog that waits for no step for ten seconds, closes the dialogs, and Dispose
     /// then fails the test.
     /// </summary>
@@ -49,6 +50,19 @@ namespace MelsatiaSafeCAD.Tests
             return this;
         }
 
+        /// <summary>
+        /// Answers the next file dialog (Open or Save) with the path, as if typed and confirmed.
+        /// </summary>
+        public Ui File(string path)
+        {
+            _steps.Enqueue(new KeyValuePair<Func<Form, bool>, Action<Form>>(form => form.GetType().Name == "DialogForm", form =>
+            {
+                form.Controls.OfType<ComboBox>().Single(box => box.DropDownStyle != ComboBoxStyle.DropDownList).Text = path;
+                form.Controls.OfType<Button>().Single(button => button.Text == "Open" || button.Text == "Save").PerformClick();
+            }));
+            return this;
+        }
+
         private void Tick(object sender, EventArgs e)
         {
             var shown = Application.OpenForms.Cast<Form>().Where(form => form.Visible).ToList();
@@ -60,7 +74,7 @@ namespace MelsatiaSafeCAD.Tests
             }
             // An open message box blocks the forms below it; otherwise a modeless window counts as
             // much as the dialog that opened it.
-            var top = shown.LastOrDefault(form => form.GetType().Name == "MessageBoxForm") ?? (_steps.Count > 0 ? shown.LastOrDefault(_steps.Peek().Key) : null);
+            var top = shown.LastOrDefault(form => form.GetType().Name == "MessageBoxForm" || form.GetType().Name == "DialogForm") ?? (_steps.Count > 0 ? shown.LastOrDefault(_steps.Peek().Key) : null);
             if (_pending || _steps.Count == 0 || top == null || !_steps.Peek().Key(top))
                 return;
             var step = _steps.Dequeue();

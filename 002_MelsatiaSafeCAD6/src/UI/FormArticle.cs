@@ -1,0 +1,168 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace Melsatia.SafeCAD6.UI
+{
+    /// <summary>
+    /// The user's own articles: those in the template database that the shipped catalogue (the
+    /// settings' Article table) does not hold. Add takes a new article's symbol drawing, Save
+    /// writes the changes and copies new drawings into the symbol folder; Export and Import move
+    /// the whole article list through an Excel workbook.
+    /// </summary>
+    public class FormArticle : Form
+    {
+        private DataGridView dataGridViewArticles;
+        private Button buttonAdd;
+        private Button buttonDelete;
+        private Button buttonSave;
+        private Button buttonExport;
+        private Button buttonImport;
+        private Button buttonInitializeDatabase;
+        private Button buttonClose;
+        private OpenFileDialog openFileDialogDrawing;
+        private OpenFileDialog openFileDialogImport;
+        private SaveFileDialog saveFileDialogExport;
+        private DataTable _articles;
+
+        public FormArticle()
+        {
+            InitializeComponent();
+            LoadArticles();
+        }
+
+        /// <summary>
+        /// The user's articles in the shape SaveArticlesToDb reads: the catalogue row's rowid and
+        /// values, the symbol drawing's file name, and an empty NewDrawingPath.
+        /// </summary>
+        internal static DataTable LoadUserArticles()
+        {
+            SqliteHelper.Dsn = string.Format("Data Source={0};", Path.Combine(GlobalVariables.ReportsTemplateFolder, "ScReport.db"));
+            DataTable articles = SqliteHelper.ExecuteDataTable(@"
+                select g.rowid, g.ArticleNo, g.Description, g.Unit, g.Weight, g.AssemblyTime, g.PurchasingPrice, g.ListPrice, a.BlockName || '.dwg' DrawingName
+                from GlobalVarsArticle g
+                  join Article a on a.ArticleNo = g.ArticleNo and a.ArticleDefinitionID1 is null
+                where a.BlockName not like 'NonExistingBlock-%'
+                order by g.ArticleNo;");
+            DataRow[] catalogue = GlobalVariables.DsGlobalVariables.Tables["Article"].Select();
+            foreach (DataRow row in articles.Select())
+                if (catalogue.Any(article => (string)article["ArticleNo"] == (string)row["ArticleNo"]))
+                    articles.Rows.Remove(row);
+            articles.Columns.Add("NewDrawingPath", typeof(string));
+            articles.AcceptChanges();
+            return articles;
+        }
+
+        private void LoadArticles()
+        {
+            _articles = LoadUserArticles();
+            dataGridViewArticles.DataSource = _articles;
+            dataGridViewArticles.Columns["rowid"].Visible = false;
+            dataGridViewArticles.Columns["NewDrawingPath"].Visible = false;
+            dataGridViewArticles.Columns["DrawingName"].ReadOnly = true;
+        }
+
+        private Button AddButton(string name, string text, int row, EventHandler click)
+        {
+            Button button = new Button { Name = name, Text = text, Location = new System.Drawing.Point(700, 12 + row * 29), Size = new System.Drawing.Size(130, 23), TabIndex = row + 1 };
+            button.Click += click;
+            this.Controls.Add(button);
+            return button;
+        }
+
+        private void InitializeComponent()
+        {
+            this.dataGridViewArticles = new DataGridView();
+            this.openFileDialogDrawing = new OpenFileDialog { Filter = "Drawings|*.dwg", Title = "Symbol drawing of the new article" };
+            this.openFileDialogImport = new OpenFileDialog { Filter = "Excel workbooks|*.xlsx", Title = "Import article list" };
+            this.saveFileDialogExport = new SaveFileDialog { Filter = "Excel workbooks|*.xlsx", DefaultExt = "xlsx", FileName = "ArticleList", Title = "Export article list" };
+            this.SuspendLayout();
+
+            this.dataGridViewArticles.AllowUserToAddRows = false;
+            this.dataGridViewArticles.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            this.dataGridViewArticles.Location = new System.Drawing.Point(12, 12);
+            this.dataGridViewArticles.Name = "dataGridViewArticles";
+            this.dataGridViewArticles.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            this.dataGridViewArticles.Size = new System.Drawing.Size(675, 400);
+            this.dataGridViewArticles.TabIndex = 0;
+            this.Controls.Add(this.dataGridViewArticles);
+
+            this.buttonAdd = AddButton("buttonAdd", "&Add...", 0, this.buttonAdd_Click);
+            this.buttonDelete = AddButton("buttonDelete", "&Delete", 1, this.buttonDelete_Click);
+            this.buttonSave = AddButton("buttonSave", "&Save", 2, this.buttonSave_Click);
+            this.buttonExport = AddButton("buttonExport", "&Export list...", 4, this.buttonExport_Click);
+            this.buttonImport = AddButton("buttonImport", "&Import list...", 5, this.buttonImport_Click);
+            this.buttonInitializeDatabase = AddButton("buttonInitializeDatabase", "Initialize &database", 7, this.buttonInitializeDatabase_Click);
+            this.buttonClose = AddButton("buttonClose", "&Close", 13, null);
+            this.buttonClose.DialogResult = DialogResult.Cancel;
+
+            this.CancelButton = this.buttonClose;
+            this.ClientSize = new System.Drawing.Size(842, 424);
+            this.MinimizeBox = false;
+            this.Name = "FormArticle";
+            this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.CenterParent;
+            this.Text = "SafeCAD Articles";
+            this.ResumeLayout(false);
+        }
+
+        /// <summary>
+        /// A new article starts from its symbol drawing, with zero values for the user to fill in.
+        /// </summary>
+        private void buttonAdd_Click(object sender, EventArgs e)
+        {
+            if (openFileDialogDrawing.ShowDialog() != DialogResult.OK)
+                return;
+            _articles.Rows.Add(DBNull.Value, "", "", "pcs", 0m, 0m, 0m, 0m, Path.GetFileName(openFileDialogDrawing.FileName), openFileDialogDrawing.FileName);
+        }
+
+        private void buttonDelete_Click(object sender, EventArgs e)
+        {
+            foreach (DataGridViewRow row in dataGridViewArticles.SelectedRows)
+                ((DataRowView)row.DataBoundItem).Row.Delete();
+        }
+
+        /// <summary>
+        /// Refuses a row without an article number; otherwise saves, and reloads so that new rows
+        /// get their rowid.
+        /// </summary>
+        private void buttonSave_Click(object sender, EventArgs e)
+        {
+            dataGridViewArticles.EndEdit();
+            if (_articles.Select().Any(row => string.IsNullOrWhiteSpace(row["ArticleNo"] as string)))
+            {
+                MessageBox.Show("Article number can't be empty.", "SafeCAD Error!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            GlobalVariables.SaveArticlesToDb(_articles);
+            _articles.AcceptChanges();
+            LoadArticles();
+        }
+
+        private void buttonExport_Click(object sender, EventArgs e)
+        {
+            if (saveFileDialogExport.ShowDialog() == DialogResult.OK)
+                new ReportSql().ExportArticleList(saveFileDialogExport.FileName);
+        }
+
+        private void buttonImport_Click(object sender, EventArgs e)
+        {
+            if (openFileDialogImport.ShowDialog() != DialogResult.OK)
+                return;
+            new ReportSql().ImportArticleList(openFileDialogImport.FileName);
+            LoadArticles();
+        }
+
+        /// <summary>
+        /// Fills the template database from the symbol drawings and the catalogue; it only adds
+        /// rows.
+        /// </summary>
+        private void buttonInitializeDatabase_Click(object sender, EventArgs e)
+        {
+            new ReportSql().InitializeReportDatabase();
+            LoadArticles();
+        }
+    }
+}
