@@ -36,6 +36,8 @@ namespace MelsatiaSafeCAD.Tests
             File.WriteAllText(door, "<drawing><attdef tag='ARTICLENO' text='99-000-01' /></drawing>");
             var exported = Path.Combine(Host.Folder, "Exported.xlsx");
             var imported = Path.Combine(Host.Folder, "Imported.xlsx");
+            File.Delete(exported);
+            File.Delete(imported);
             using (var package = new ExcelPackage(new FileInfo(imported)))
             {
                 var sheet = package.Workbook.Worksheets.Add("Articles");

@@ -68,6 +68,7 @@ namespace MelsatiaSafeCAD.Tests
             File.WriteAllText(Host.Data("Symbols/A.dwg"), "<drawing><layer name='sc_profiles' color='8' /><layer name='Other' /></drawing>");
             File.WriteAllText(Host.Data("Symbols/B.dwg"), "<drawing><layer name='SC_PROFILES' rgb='10,20,30' /><layer name='SC_PANELS' color='4' /></drawing>");
             var saved = Path.Combine(Host.Folder, "Layers.txt");
+            File.Delete(saved);
             using (new Ui().On<FormScLayers>(f =>
                 {
                     var layers = Ui.Get<TreeView>(f, "treeViewLayers").Nodes[0].Nodes.Cast<TreeNode>().ToList();

@@ -59,6 +59,13 @@ namespace Melsatia.SafeCAD6.UI
         {
             _articles = LoadUserArticles();
             dataGridViewArticles.DataSource = _articles;
+        }
+
+        /// <summary>
+        /// The grid makes its columns again whenever it binds, so they are set up each time.
+        /// </summary>
+        private void dataGridViewArticles_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
+        {
             dataGridViewArticles.Columns["rowid"].Visible = false;
             dataGridViewArticles.Columns["NewDrawingPath"].Visible = false;
             dataGridViewArticles.Columns["DrawingName"].ReadOnly = true;
@@ -87,6 +94,7 @@ namespace Melsatia.SafeCAD6.UI
             this.dataGridViewArticles.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.dataGridViewArticles.Size = new System.Drawing.Size(675, 400);
             this.dataGridViewArticles.TabIndex = 0;
+            this.dataGridViewArticles.DataBindingComplete += new DataGridViewBindingCompleteEventHandler(this.dataGridViewArticles_DataBindingComplete);
             this.Controls.Add(this.dataGridViewArticles);
 
             this.buttonAdd = AddButton("buttonAdd", "&Add...", 0, this.buttonAdd_Click);
