@@ -17,7 +17,6 @@ namespace Melsatia.SafeCAD6
         public enum CommandResult
         {
             RTNORM = 5100,
-            RTERROR = -5001,
             RTCAN = -5002
         }
 
