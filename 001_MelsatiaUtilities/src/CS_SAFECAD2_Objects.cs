@@ -402,6 +402,19 @@ namespace Melsatia.Utilities
 		}
 
 		/// <summary>
+		/// Gives dest src's rows, each with its own copy of the material.
+		/// </summary>
+		public static void FenceRowParametersArray_Copy(FenceRowParametersArray* dest, FenceRowParametersArray* src)
+		{
+			FenceRowParametersArray_set_Length(dest, src->Length);
+			for (int i = 0; i < src->Length; i++)
+			{
+				dest->Rows[i].DistanceFromGround = src->Rows[i].DistanceFromGround;
+				SetString(&dest->Rows[i].Material, WcharToString(src->Rows[i].Material));
+			}
+		}
+
+		/// <summary>
 		/// Spaces the rows evenly above bottom, the last one at top, to two decimals: bottom 100
 		/// and top 2000 with 3 rows give 733.33, 1366.67 and 2000.
 		/// </summary>
@@ -448,12 +461,7 @@ namespace Melsatia.Utilities
 			*dest = *src;
 			dest->DwType = NewString(WcharToString(src->DwType));
 			dest->FenceRows = default(FenceRowParametersArray);
-			FenceRowParametersArray_set_Length(&dest->FenceRows, src->FenceRows.Length);
-			for (int i = 0; i < src->FenceRows.Length; i++)
-			{
-				dest->FenceRows.Rows[i].DistanceFromGround = src->FenceRows.Rows[i].DistanceFromGround;
-				SetString(&dest->FenceRows.Rows[i].Material, WcharToString(src->FenceRows.Rows[i].Material));
-			}
+			FenceRowParametersArray_Copy(&dest->FenceRows, &src->FenceRows);
 		}
 
 		public static DoorWindowParameters* DoorWindowParameters_Clone(DoorWindowParameters* src)

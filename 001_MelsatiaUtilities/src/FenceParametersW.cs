@@ -187,15 +187,10 @@ namespace Melsatia.Utilities
 			return new FenceRowParametersW(CS_SAFECAD2_Objects.FenceRowParametersArray_Item(m_Rows, i));
 		}
 
-		public FenceRowParametersArrayW Clone()
+		unsafe public FenceRowParametersArrayW Clone()
 		{
 			FenceRowParametersArrayW copy = new FenceRowParametersArrayW();
-			copy.Length = Length;
-			for (int i = 0; i < Length; i++)
-			{
-				copy.Item(i).DistanceFromGround = Item(i).DistanceFromGround;
-				copy.Item(i).Material = Item(i).Material;
-			}
+			CS_SAFECAD2_Objects.FenceRowParametersArray_Copy(copy.m_Rows, m_Rows);
 			return copy;
 		}
 
