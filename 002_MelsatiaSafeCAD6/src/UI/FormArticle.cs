@@ -139,6 +139,7 @@ namespace Melsatia.SafeCAD6.UI
         private void buttonSave_Click(object sender, EventArgs e)
         {
             dataGridViewArticles.EndEdit();
+            this.BindingContext[_articles].EndCurrentEdit();
             if (_articles.Select().Any(row => string.IsNullOrWhiteSpace(row["ArticleNo"] as string)))
             {
                 MessageBox.Show("Article number can't be empty.", "SafeCAD Error!", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -164,11 +165,14 @@ namespace Melsatia.SafeCAD6.UI
         }
 
         /// <summary>
-        /// Fills the template database from the symbol drawings and the catalogue; it only adds
-        /// rows.
+        /// Fills the template database from the symbol drawings and the catalogue. That only adds
+        /// rows, so what it fills is emptied first; the user's own articles stay in the catalogue.
         /// </summary>
         private void buttonInitializeDatabase_Click(object sender, EventArgs e)
         {
+            SqliteHelper.ExecuteNonQuery("delete from Article; delete from ArticleDefinition;");
+            foreach (DataRow row in GlobalVariables.DsGlobalVariables.Tables["Article"].Rows)
+                SqliteHelper.ExecuteNonQuery("delete from GlobalVarsArticle where ArticleNo = @ArticleNo", new SqliteHelperParameter("@ArticleNo", DbType.String, row["ArticleNo"]));
             new ReportSql().InitializeReportDatabase();
             LoadArticles();
         }
