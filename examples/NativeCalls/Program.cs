@@ -46,6 +46,7 @@ namespace NativeCalls
                         break;
                     }
                     var dwParams = new DoorWindowParametersW(args[1]);
+                    dwParams.FenceRows.Item(0).DistanceFromGround = double.Parse(args[2], CultureInfo.InvariantCulture);
                     var result = ManagedDialogN.DlgDoorWindowParameters(ref dwParams, ManagedDialogN.DialogAction.NewData,
                         double.Parse(args[2], CultureInfo.InvariantCulture), args.Length > 3 && args[3] == "frame");
                     Console.WriteLine("{0}: {1}, rotations {2}/{3}, hinges {4} x {5}, lock at {6}, rows {7}, equipment {8}", result, dwParams.DwType,

@@ -55,13 +55,17 @@ namespace MelsatiaSafeCAD.Tests
             var original = door;
             using (var ui = new Ui().On<FormDoorWindowParameters>(f =>
                 {
-                    // A new row count keeps the last row and spaces the others below it.
-                    Ui.Get<ComboBox>(f, "comboBoxNumRows").SelectedItem = "3";
-                    Assert.Equal("666.67", RowDistance(f, 1).Text);
                     Ui.Get<TextBox>(f, "textBoxLeftFrameRotation").Text = "45";
                     Ui.Get<ComboBox>(f, "comboBoxDoorLock").SelectedItem = "Magne 2A";
                     Assert.Equal("[0-1740.00mm]", Ui.Get<Label>(f, "labelPlacementInHeight2").Text);
-                    Assert.Equal("870", Ui.Get<ComboBox>(f, "comboBoxMagneDistance").Text);
+                    var placement = Ui.Get<ComboBox>(f, "comboBoxMagneDistance");
+                    Assert.Equal("870", placement.Text);
+                    placement.Text = "700";
+                    // A new row count keeps the last row, spaces the others below it and keeps
+                    // the typed placement.
+                    Ui.Get<ComboBox>(f, "comboBoxNumRows").SelectedItem = "3";
+                    Assert.Equal("666.67", RowDistance(f, 1).Text);
+                    Assert.Equal("700", placement.Text);
                     RowDistance(f, 2).Text = "700";
                     Ui.Click(f, "buttonOK");
                 }).Answer(DialogResult.OK).On<FormDoorWindowParameters>(f =>
@@ -76,7 +80,7 @@ namespace MelsatiaSafeCAD.Tests
             Assert.Equal(45, door.LeftFrameRot);
             Assert.Equal(new[] { 666.67, 1300, 2000 }, Distances(door.FenceRows));
             Assert.True(door.AdditionalEquipment.itemExists(AE.MagneD2A));
-            Assert.Equal(870, door.DistanceInHeight);
+            Assert.Equal(700, door.DistanceInHeight);
             Assert.Equal(1, original.FenceRows.Length);
 
             var edited = door;
@@ -198,11 +202,16 @@ namespace MelsatiaSafeCAD.Tests
         [Fact]
         public void TheAnnotationIsBuiltFromArticleDimensionAndDescriptionAndMustNotBeEmpty()
         {
-            var data = new DlgBlockAnnotationDataW { ArticleNo = "40-039-10", ArticleDescription = "Polycarbonate panel", ArticleLength = 2020, ArticleHeight = 864 };
+            // Without a description, the lines shown come back apart.
+            var data = new DlgBlockAnnotationDataW { ArticleNo = "40-039-10", ArticleLength = 2020, ArticleHeight = 864 };
+            using (new Ui().On<FormAnnotation>(f => Ui.Click(f, "buttonOK")))
+                Assert.Equal(Result.OK, ManagedDialogN.DlgBlockAnnotation(ref data));
+            Assert.Equal("40-039-10\r\nLxH=2020x864\r\n", data.Annotation);
+
+            data.ArticleDescription = "Polycarbonate panel";
             using (var ui = new Ui().On<FormAnnotation>(f =>
                 {
                     var text = Ui.Get<TextBox>(f, "textBoxAnnotation");
-                    Assert.Equal("40-039-10\r\nLxH=2020x864\r\n", text.Text);
                     text.Text = " ";
                     Ui.Click(f, "buttonOK");
                 }).Answer(DialogResult.OK).On<FormAnnotation>(f =>

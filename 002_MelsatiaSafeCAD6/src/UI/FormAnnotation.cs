@@ -440,13 +440,14 @@ namespace Melsatia.SafeCAD6.UI
         private void ArticleNoChanged()
         {
             // Lines end in CRLF to match the multiline box. Removal finds the line only if the
-            // user left it unchanged, and it removes every copy.
+            // user left it unchanged, and it removes every copy; an empty value's line is left,
+            // since removing its bare CRLF would join all the lines.
             string t = m_CurrentParams.ArticleNo + "\r\n";
             if (checkBoxArticleNo.Checked)
             {
                 textBoxAnnotation.Text = textBoxAnnotation.Text + t;
             }
-            else
+            else if (m_CurrentParams.ArticleNo.Length > 0)
             {
                 textBoxAnnotation.Text = textBoxAnnotation.Text.Replace(t, "");
             }
@@ -496,7 +497,7 @@ namespace Melsatia.SafeCAD6.UI
             {
                 textBoxAnnotation.Text = textBoxAnnotation.Text + t;
             }
-            else
+            else if (m_CurrentParams.ArticleDescription.Length > 0)
             {
                 textBoxAnnotation.Text = textBoxAnnotation.Text.Replace(t, "");
             }

@@ -2134,6 +2134,8 @@ namespace Melsatia.SafeCAD6.UI
 				double bottomDistance = m_CurrentParams.FenceRows.Item(m_CurrentParams.FenceRows.Length-1).DistanceFromGround;
 				m_CurrentParams.FenceRows.Length = newNumRows;
 				this.m_CurrentParams.InitDwRows( m_DwHeight, bottomDistance );
+				// Write shows the stored placement in height, so the typed one is stored first.
+				m_CurrentParams.DistanceInHeight = string.IsNullOrEmpty(this.comboBoxMagneDistance.Text) ? -1 : double.Parse(this.comboBoxMagneDistance.Text);
 				this.Write();
 			}
 		}
