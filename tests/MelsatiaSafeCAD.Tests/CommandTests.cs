@@ -96,9 +96,19 @@ namespace MelsatiaSafeCAD.Tests
                     Assert.Equal("2000", Ui.Get<TextBox>(f, "textBoxInitialHeight").Text);
                     Ui.Get<TextBox>(f, "textBoxInitialHeight").Text = "2200";
                     Ui.Click(f, "buttonOK");
+                }).On<FormGlobalVariables>(f =>
+                {
+                    // Cancel takes the restored defaults back.
+                    Ui.Click(f, "buttonRestoreDefaults");
+                    Ui.Click(f, "buttonCancel");
+                }).On<FormGlobalVariables>(f =>
+                {
+                    Assert.Equal("2200", Ui.Get<TextBox>(f, "textBoxInitialHeight").Text);
+                    Ui.Click(f, "buttonCancel");
                 }))
             {
-                output = Host.Start(null, "ccseSafeCADOptions");
+                output = Host.Start(null, "ccseSafeCADOptions", "ccseSafeCADOptions", "ccseSafeCADOptions");
+                ScXmlRegistryN.SetString("SerialNumber", "SC6-0042");
                 Assert.Equal(new[] { "'Fence arrow length' must be a number, not below zero!" }, ui.Messages);
             }
             Assert.Contains("Regenerating model.", output);

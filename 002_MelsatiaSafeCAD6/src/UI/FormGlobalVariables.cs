@@ -6,7 +6,8 @@ namespace Melsatia.SafeCAD6.UI
     /// <summary>
     /// The SafeCAD options: the fence and text sizes GlobalVariables keeps. OK checks that every
     /// value is a number not below zero, then saves them to the settings file and hands them to
-    /// the drawing engine. Restore defaults fills in the default values, which OK then saves.
+    /// the drawing engine. Restore defaults fills in the default values, which OK then saves and
+    /// Cancel takes back.
     /// </summary>
     public class FormGlobalVariables : Form
     {
@@ -20,6 +21,7 @@ namespace Melsatia.SafeCAD6.UI
         private Button buttonRestoreDefaults;
         private Button buttonOK;
         private Button buttonCancel;
+        private object[] _settingsOnOpen;
 
         public FormGlobalVariables()
         {
@@ -65,6 +67,7 @@ namespace Melsatia.SafeCAD6.UI
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "SafeCAD Options";
             this.Load += new EventHandler(this.FormGlobalVariables_Load);
+            this.FormClosed += new FormClosedEventHandler(this.FormGlobalVariables_FormClosed);
             this.ResumeLayout(false);
         }
 
@@ -81,7 +84,18 @@ namespace Melsatia.SafeCAD6.UI
 
         private void FormGlobalVariables_Load(object sender, EventArgs e)
         {
+            _settingsOnOpen = GlobalVariables.DsGlobalVariables.Tables["GlobalVariable"].Rows[0].ItemArray;
             Write();
+        }
+
+        /// <summary>
+        /// Restore defaults writes into the settings, so closing without OK puts back the values
+        /// the dialog opened with.
+        /// </summary>
+        private void FormGlobalVariables_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            if (this.DialogResult != DialogResult.OK)
+                GlobalVariables.DsGlobalVariables.Tables["GlobalVariable"].Rows[0].ItemArray = _settingsOnOpen;
         }
 
         /// <summary>
@@ -122,7 +136,8 @@ namespace Melsatia.SafeCAD6.UI
         }
 
         /// <summary>
-        /// RestoreDefaults sets the default values in memory; they are saved only with OK.
+        /// RestoreDefaults sets the default values in memory; they are saved only with OK, and
+        /// Cancel takes them back.
         /// </summary>
         private void buttonRestoreDefaults_Click(object sender, EventArgs e)
         {
