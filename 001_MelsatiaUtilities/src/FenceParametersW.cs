@@ -150,11 +150,6 @@ namespace Melsatia.Utilities
 			bDelete = false;
 		}
 
-		~FenceRowParametersArrayW()
-		{
-			Dispose(false);
-		}
-
 		unsafe internal FenceRowParametersArray* NativeRows
 		{
 			get
@@ -195,7 +190,7 @@ namespace Melsatia.Utilities
 		}
 
 		/// <summary>
-		/// An owned array is freed also when the wrapper is only collected.
+		/// Frees the array only when this wrapper owns it.
 		/// </summary>
 		unsafe protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{

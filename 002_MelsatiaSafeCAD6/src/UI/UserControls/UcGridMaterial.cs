@@ -53,7 +53,7 @@ namespace Melsatia.SafeCAD6.UI.UserControls
 			get { return m_NumRows; }
 			set
 			{
-				m_NumRows = Math.Max(0, Math.Min(MaxRows, value));
+				m_NumRows = value;
 				for (int i = 0; i < MaxRows; i++)
 				{
 					m_Rows[i].Visible = i < m_NumRows;
