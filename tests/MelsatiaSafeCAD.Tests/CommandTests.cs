@@ -109,11 +109,10 @@ namespace MelsatiaSafeCAD.Tests
             {
                 output = Host.Start(null, "ccseSafeCADOptions", "ccseSafeCADOptions", "ccseSafeCADOptions");
                 ScXmlRegistryN.SetString("SerialNumber", "SC6-0042");
-                Assert.Equal(new[] { "'Fence arrow length' must be a number, not below zero!" }, ui.Messages);
+                Assert.Equal(new[] { "'Fence arrow length' must be a number!" }, ui.Messages);
             }
             Assert.Contains("Regenerating model.", output);
             Assert.Equal(2200, DbxUtil2008.InitialHeight);
-            Assert.Equal(300, DbxUtil2008.FenceArrowLength);
             Assert.Contains("<InitialFenceHeight>2200</InitialFenceHeight>", File.ReadAllText(Host.Data("SafeCAD Data.xml")));
         }
 

@@ -71,20 +71,19 @@ namespace Melsatia.SafeCAD6.UI
             dataGridViewArticles.Columns["DrawingName"].ReadOnly = true;
         }
 
-        private Button AddButton(string name, string text, int row, EventHandler click)
-        {
-            Button button = new Button { Name = name, Text = text, Location = new System.Drawing.Point(700, 12 + row * 29), Size = new System.Drawing.Size(130, 23), TabIndex = row + 1 };
-            button.Click += click;
-            this.Controls.Add(button);
-            return button;
-        }
-
         private void InitializeComponent()
         {
             this.dataGridViewArticles = new DataGridView();
-            this.openFileDialogDrawing = new OpenFileDialog { Filter = "Drawings|*.dwg", Title = "Symbol drawing of the new article" };
-            this.openFileDialogImport = new OpenFileDialog { Filter = "Excel workbooks|*.xlsx", Title = "Import article list" };
-            this.saveFileDialogExport = new SaveFileDialog { Filter = "Excel workbooks|*.xlsx", DefaultExt = "xlsx", FileName = "ArticleList", Title = "Export article list" };
+            this.buttonAdd = new Button();
+            this.buttonDelete = new Button();
+            this.buttonSave = new Button();
+            this.buttonExport = new Button();
+            this.buttonImport = new Button();
+            this.buttonInitializeDatabase = new Button();
+            this.buttonClose = new Button();
+            this.openFileDialogDrawing = new OpenFileDialog();
+            this.openFileDialogImport = new OpenFileDialog();
+            this.saveFileDialogExport = new SaveFileDialog();
             this.SuspendLayout();
 
             this.dataGridViewArticles.AllowUserToAddRows = false;
@@ -95,19 +94,77 @@ namespace Melsatia.SafeCAD6.UI
             this.dataGridViewArticles.Size = new System.Drawing.Size(675, 400);
             this.dataGridViewArticles.TabIndex = 0;
             this.dataGridViewArticles.DataBindingComplete += new DataGridViewBindingCompleteEventHandler(this.dataGridViewArticles_DataBindingComplete);
-            this.Controls.Add(this.dataGridViewArticles);
 
-            this.buttonAdd = AddButton("buttonAdd", "&Add...", 0, this.buttonAdd_Click);
-            this.buttonDelete = AddButton("buttonDelete", "&Delete", 1, this.buttonDelete_Click);
-            this.buttonSave = AddButton("buttonSave", "&Save", 2, this.buttonSave_Click);
-            this.buttonExport = AddButton("buttonExport", "&Export list...", 4, this.buttonExport_Click);
-            this.buttonImport = AddButton("buttonImport", "&Import list...", 5, this.buttonImport_Click);
-            this.buttonInitializeDatabase = AddButton("buttonInitializeDatabase", "Initialize &database", 7, this.buttonInitializeDatabase_Click);
-            this.buttonClose = AddButton("buttonClose", "&Close", 13, null);
+            this.buttonAdd.Location = new System.Drawing.Point(700, 12);
+            this.buttonAdd.Name = "buttonAdd";
+            this.buttonAdd.Size = new System.Drawing.Size(130, 23);
+            this.buttonAdd.TabIndex = 1;
+            this.buttonAdd.Text = "&Add...";
+            this.buttonAdd.Click += new EventHandler(this.buttonAdd_Click);
+
+            this.buttonDelete.Location = new System.Drawing.Point(700, 41);
+            this.buttonDelete.Name = "buttonDelete";
+            this.buttonDelete.Size = new System.Drawing.Size(130, 23);
+            this.buttonDelete.TabIndex = 2;
+            this.buttonDelete.Text = "&Delete";
+            this.buttonDelete.Click += new EventHandler(this.buttonDelete_Click);
+
+            this.buttonSave.Location = new System.Drawing.Point(700, 70);
+            this.buttonSave.Name = "buttonSave";
+            this.buttonSave.Size = new System.Drawing.Size(130, 23);
+            this.buttonSave.TabIndex = 3;
+            this.buttonSave.Text = "&Save";
+            this.buttonSave.Click += new EventHandler(this.buttonSave_Click);
+
+            this.buttonExport.Location = new System.Drawing.Point(700, 128);
+            this.buttonExport.Name = "buttonExport";
+            this.buttonExport.Size = new System.Drawing.Size(130, 23);
+            this.buttonExport.TabIndex = 5;
+            this.buttonExport.Text = "&Export list...";
+            this.buttonExport.Click += new EventHandler(this.buttonExport_Click);
+
+            this.buttonImport.Location = new System.Drawing.Point(700, 157);
+            this.buttonImport.Name = "buttonImport";
+            this.buttonImport.Size = new System.Drawing.Size(130, 23);
+            this.buttonImport.TabIndex = 6;
+            this.buttonImport.Text = "&Import list...";
+            this.buttonImport.Click += new EventHandler(this.buttonImport_Click);
+
+            this.buttonInitializeDatabase.Location = new System.Drawing.Point(700, 215);
+            this.buttonInitializeDatabase.Name = "buttonInitializeDatabase";
+            this.buttonInitializeDatabase.Size = new System.Drawing.Size(130, 23);
+            this.buttonInitializeDatabase.TabIndex = 8;
+            this.buttonInitializeDatabase.Text = "Initialize &database";
+            this.buttonInitializeDatabase.Click += new EventHandler(this.buttonInitializeDatabase_Click);
+
             this.buttonClose.DialogResult = DialogResult.Cancel;
+            this.buttonClose.Location = new System.Drawing.Point(700, 389);
+            this.buttonClose.Name = "buttonClose";
+            this.buttonClose.Size = new System.Drawing.Size(130, 23);
+            this.buttonClose.TabIndex = 14;
+            this.buttonClose.Text = "&Close";
+
+            this.openFileDialogDrawing.Filter = "Drawings|*.dwg";
+            this.openFileDialogDrawing.Title = "Symbol drawing of the new article";
+
+            this.openFileDialogImport.Filter = "Excel workbooks|*.xlsx";
+            this.openFileDialogImport.Title = "Import article list";
+
+            this.saveFileDialogExport.DefaultExt = "xlsx";
+            this.saveFileDialogExport.FileName = "ArticleList";
+            this.saveFileDialogExport.Filter = "Excel workbooks|*.xlsx";
+            this.saveFileDialogExport.Title = "Export article list";
 
             this.CancelButton = this.buttonClose;
             this.ClientSize = new System.Drawing.Size(842, 424);
+            this.Controls.Add(this.dataGridViewArticles);
+            this.Controls.Add(this.buttonAdd);
+            this.Controls.Add(this.buttonDelete);
+            this.Controls.Add(this.buttonSave);
+            this.Controls.Add(this.buttonExport);
+            this.Controls.Add(this.buttonImport);
+            this.Controls.Add(this.buttonInitializeDatabase);
+            this.Controls.Add(this.buttonClose);
             this.MinimizeBox = false;
             this.Name = "FormArticle";
             this.ShowInTaskbar = false;
@@ -133,18 +190,12 @@ namespace Melsatia.SafeCAD6.UI
         }
 
         /// <summary>
-        /// Refuses a row without an article number; otherwise saves, and reloads so that new rows
-        /// get their rowid.
+        /// Saves, and reloads so that new rows get their rowid.
         /// </summary>
         private void buttonSave_Click(object sender, EventArgs e)
         {
             dataGridViewArticles.EndEdit();
             this.BindingContext[_articles].EndCurrentEdit();
-            if (_articles.Select().Any(row => string.IsNullOrWhiteSpace(row["ArticleNo"] as string)))
-            {
-                MessageBox.Show("Article number can't be empty.", "SafeCAD Error!", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return;
-            }
             GlobalVariables.SaveArticlesToDb(_articles);
             _articles.AcceptChanges();
             LoadArticles();

@@ -5,12 +5,19 @@ namespace Melsatia.SafeCAD6.UI
 {
     /// <summary>
     /// The SafeCAD options: the fence and text sizes GlobalVariables keeps. OK checks that every
-    /// value is a number not below zero, then saves them to the settings file and hands them to
-    /// the drawing engine. Restore defaults fills in the default values, which OK then saves and
-    /// Cancel takes back.
+    /// value is a number, then saves them to the settings file and hands them to the drawing
+    /// engine. Restore defaults fills in the default values, which OK then saves and Cancel takes
+    /// back.
     /// </summary>
     public class FormGlobalVariables : Form
     {
+        private Label labelInitialHeight;
+        private Label labelMinDistanceBetweenVerticals;
+        private Label labelInitialVertDistanceForEconomyFence;
+        private Label labelAdditionalFenceThickness;
+        private Label labelFenceArrowLength;
+        private Label labelMaterialDimensionTextHeight;
+        private Label labelSegmentNumberTextHeight;
         private TextBox textBoxInitialHeight;
         private TextBox textBoxMinDistanceBetweenVerticals;
         private TextBox textBoxInitialVertDistanceForEconomyFence;
@@ -28,37 +35,138 @@ namespace Melsatia.SafeCAD6.UI
             InitializeComponent();
         }
 
-        private TextBox AddValue(string name, string label, int row)
-        {
-            this.Controls.Add(new Label { Text = label, Location = new System.Drawing.Point(12, 15 + row * 26), Size = new System.Drawing.Size(250, 20) });
-            TextBox textBox = new TextBox { Name = name, Location = new System.Drawing.Point(268, 12 + row * 26), Size = new System.Drawing.Size(100, 20), TabIndex = row };
-            this.Controls.Add(textBox);
-            return textBox;
-        }
-
         private void InitializeComponent()
         {
+            this.labelInitialHeight = new Label();
+            this.textBoxInitialHeight = new TextBox();
+            this.labelMinDistanceBetweenVerticals = new Label();
+            this.textBoxMinDistanceBetweenVerticals = new TextBox();
+            this.labelInitialVertDistanceForEconomyFence = new Label();
+            this.textBoxInitialVertDistanceForEconomyFence = new TextBox();
+            this.labelAdditionalFenceThickness = new Label();
+            this.textBoxAdditionalFenceThickness = new TextBox();
+            this.labelFenceArrowLength = new Label();
+            this.textBoxFenceArrowLength = new TextBox();
+            this.labelMaterialDimensionTextHeight = new Label();
+            this.textBoxMaterialDimensionTextHeight = new TextBox();
+            this.labelSegmentNumberTextHeight = new Label();
+            this.textBoxSegmentNumberTextHeight = new TextBox();
+            this.buttonRestoreDefaults = new Button();
+            this.buttonOK = new Button();
+            this.buttonCancel = new Button();
             this.SuspendLayout();
-            this.textBoxInitialHeight = AddValue("textBoxInitialHeight", "Initial fence height:", 0);
-            this.textBoxMinDistanceBetweenVerticals = AddValue("textBoxMinDistanceBetweenVerticals", "Min. distance between verticals:", 1);
-            this.textBoxInitialVertDistanceForEconomyFence = AddValue("textBoxInitialVertDistanceForEconomyFence", "Initial distance between verticals (express):", 2);
-            this.textBoxAdditionalFenceThickness = AddValue("textBoxAdditionalFenceThickness", "Additional fence thickness:", 3);
-            this.textBoxFenceArrowLength = AddValue("textBoxFenceArrowLength", "Fence arrow length:", 4);
-            this.textBoxMaterialDimensionTextHeight = AddValue("textBoxMaterialDimensionTextHeight", "Material dimension text height:", 5);
-            this.textBoxSegmentNumberTextHeight = AddValue("textBoxSegmentNumberTextHeight", "Segment number text height:", 6);
 
-            this.buttonRestoreDefaults = new Button { Name = "buttonRestoreDefaults", Text = "&Restore defaults", Location = new System.Drawing.Point(12, 200), Size = new System.Drawing.Size(120, 23), TabIndex = 7 };
+            this.labelInitialHeight.Location = new System.Drawing.Point(12, 15);
+            this.labelInitialHeight.Name = "labelInitialHeight";
+            this.labelInitialHeight.Size = new System.Drawing.Size(250, 20);
+            this.labelInitialHeight.Text = "Initial fence height:";
+
+            this.textBoxInitialHeight.Location = new System.Drawing.Point(268, 12);
+            this.textBoxInitialHeight.Name = "textBoxInitialHeight";
+            this.textBoxInitialHeight.Size = new System.Drawing.Size(100, 20);
+            this.textBoxInitialHeight.TabIndex = 0;
+
+            this.labelMinDistanceBetweenVerticals.Location = new System.Drawing.Point(12, 41);
+            this.labelMinDistanceBetweenVerticals.Name = "labelMinDistanceBetweenVerticals";
+            this.labelMinDistanceBetweenVerticals.Size = new System.Drawing.Size(250, 20);
+            this.labelMinDistanceBetweenVerticals.Text = "Min. distance between verticals:";
+
+            this.textBoxMinDistanceBetweenVerticals.Location = new System.Drawing.Point(268, 38);
+            this.textBoxMinDistanceBetweenVerticals.Name = "textBoxMinDistanceBetweenVerticals";
+            this.textBoxMinDistanceBetweenVerticals.Size = new System.Drawing.Size(100, 20);
+            this.textBoxMinDistanceBetweenVerticals.TabIndex = 1;
+
+            this.labelInitialVertDistanceForEconomyFence.Location = new System.Drawing.Point(12, 67);
+            this.labelInitialVertDistanceForEconomyFence.Name = "labelInitialVertDistanceForEconomyFence";
+            this.labelInitialVertDistanceForEconomyFence.Size = new System.Drawing.Size(250, 20);
+            this.labelInitialVertDistanceForEconomyFence.Text = "Initial distance between verticals (express):";
+
+            this.textBoxInitialVertDistanceForEconomyFence.Location = new System.Drawing.Point(268, 64);
+            this.textBoxInitialVertDistanceForEconomyFence.Name = "textBoxInitialVertDistanceForEconomyFence";
+            this.textBoxInitialVertDistanceForEconomyFence.Size = new System.Drawing.Size(100, 20);
+            this.textBoxInitialVertDistanceForEconomyFence.TabIndex = 2;
+
+            this.labelAdditionalFenceThickness.Location = new System.Drawing.Point(12, 93);
+            this.labelAdditionalFenceThickness.Name = "labelAdditionalFenceThickness";
+            this.labelAdditionalFenceThickness.Size = new System.Drawing.Size(250, 20);
+            this.labelAdditionalFenceThickness.Text = "Additional fence thickness:";
+
+            this.textBoxAdditionalFenceThickness.Location = new System.Drawing.Point(268, 90);
+            this.textBoxAdditionalFenceThickness.Name = "textBoxAdditionalFenceThickness";
+            this.textBoxAdditionalFenceThickness.Size = new System.Drawing.Size(100, 20);
+            this.textBoxAdditionalFenceThickness.TabIndex = 3;
+
+            this.labelFenceArrowLength.Location = new System.Drawing.Point(12, 119);
+            this.labelFenceArrowLength.Name = "labelFenceArrowLength";
+            this.labelFenceArrowLength.Size = new System.Drawing.Size(250, 20);
+            this.labelFenceArrowLength.Text = "Fence arrow length:";
+
+            this.textBoxFenceArrowLength.Location = new System.Drawing.Point(268, 116);
+            this.textBoxFenceArrowLength.Name = "textBoxFenceArrowLength";
+            this.textBoxFenceArrowLength.Size = new System.Drawing.Size(100, 20);
+            this.textBoxFenceArrowLength.TabIndex = 4;
+
+            this.labelMaterialDimensionTextHeight.Location = new System.Drawing.Point(12, 145);
+            this.labelMaterialDimensionTextHeight.Name = "labelMaterialDimensionTextHeight";
+            this.labelMaterialDimensionTextHeight.Size = new System.Drawing.Size(250, 20);
+            this.labelMaterialDimensionTextHeight.Text = "Material dimension text height:";
+
+            this.textBoxMaterialDimensionTextHeight.Location = new System.Drawing.Point(268, 142);
+            this.textBoxMaterialDimensionTextHeight.Name = "textBoxMaterialDimensionTextHeight";
+            this.textBoxMaterialDimensionTextHeight.Size = new System.Drawing.Size(100, 20);
+            this.textBoxMaterialDimensionTextHeight.TabIndex = 5;
+
+            this.labelSegmentNumberTextHeight.Location = new System.Drawing.Point(12, 171);
+            this.labelSegmentNumberTextHeight.Name = "labelSegmentNumberTextHeight";
+            this.labelSegmentNumberTextHeight.Size = new System.Drawing.Size(250, 20);
+            this.labelSegmentNumberTextHeight.Text = "Segment number text height:";
+
+            this.textBoxSegmentNumberTextHeight.Location = new System.Drawing.Point(268, 168);
+            this.textBoxSegmentNumberTextHeight.Name = "textBoxSegmentNumberTextHeight";
+            this.textBoxSegmentNumberTextHeight.Size = new System.Drawing.Size(100, 20);
+            this.textBoxSegmentNumberTextHeight.TabIndex = 6;
+
+            this.buttonRestoreDefaults.Location = new System.Drawing.Point(12, 200);
+            this.buttonRestoreDefaults.Name = "buttonRestoreDefaults";
+            this.buttonRestoreDefaults.Size = new System.Drawing.Size(120, 23);
+            this.buttonRestoreDefaults.TabIndex = 7;
+            this.buttonRestoreDefaults.Text = "&Restore defaults";
             this.buttonRestoreDefaults.Click += new EventHandler(this.buttonRestoreDefaults_Click);
-            this.buttonOK = new Button { Name = "buttonOK", Text = "&OK", Location = new System.Drawing.Point(212, 200), Size = new System.Drawing.Size(75, 23), TabIndex = 8 };
+
+            this.buttonOK.Location = new System.Drawing.Point(212, 200);
+            this.buttonOK.Name = "buttonOK";
+            this.buttonOK.Size = new System.Drawing.Size(75, 23);
+            this.buttonOK.TabIndex = 8;
+            this.buttonOK.Text = "&OK";
             this.buttonOK.Click += new EventHandler(this.buttonOK_Click);
-            this.buttonCancel = new Button { Name = "buttonCancel", Text = "&Cancel", DialogResult = DialogResult.Cancel, Location = new System.Drawing.Point(293, 200), Size = new System.Drawing.Size(75, 23), TabIndex = 9 };
-            this.Controls.Add(this.buttonRestoreDefaults);
-            this.Controls.Add(this.buttonOK);
-            this.Controls.Add(this.buttonCancel);
+
+            this.buttonCancel.DialogResult = DialogResult.Cancel;
+            this.buttonCancel.Location = new System.Drawing.Point(293, 200);
+            this.buttonCancel.Name = "buttonCancel";
+            this.buttonCancel.Size = new System.Drawing.Size(75, 23);
+            this.buttonCancel.TabIndex = 9;
+            this.buttonCancel.Text = "&Cancel";
 
             this.AcceptButton = this.buttonOK;
             this.CancelButton = this.buttonCancel;
             this.ClientSize = new System.Drawing.Size(380, 235);
+            this.Controls.Add(this.labelInitialHeight);
+            this.Controls.Add(this.textBoxInitialHeight);
+            this.Controls.Add(this.labelMinDistanceBetweenVerticals);
+            this.Controls.Add(this.textBoxMinDistanceBetweenVerticals);
+            this.Controls.Add(this.labelInitialVertDistanceForEconomyFence);
+            this.Controls.Add(this.textBoxInitialVertDistanceForEconomyFence);
+            this.Controls.Add(this.labelAdditionalFenceThickness);
+            this.Controls.Add(this.textBoxAdditionalFenceThickness);
+            this.Controls.Add(this.labelFenceArrowLength);
+            this.Controls.Add(this.textBoxFenceArrowLength);
+            this.Controls.Add(this.labelMaterialDimensionTextHeight);
+            this.Controls.Add(this.textBoxMaterialDimensionTextHeight);
+            this.Controls.Add(this.labelSegmentNumberTextHeight);
+            this.Controls.Add(this.textBoxSegmentNumberTextHeight);
+            this.Controls.Add(this.buttonRestoreDefaults);
+            this.Controls.Add(this.buttonOK);
+            this.Controls.Add(this.buttonCancel);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
@@ -104,9 +212,9 @@ namespace Melsatia.SafeCAD6.UI
         private static double? Value(TextBox textBox, string name)
         {
             double value;
-            if (double.TryParse(textBox.Text, out value) && value >= 0)
+            if (double.TryParse(textBox.Text, out value))
                 return value;
-            MessageBox.Show(string.Format("'{0}' must be a number, not below zero!", name), "SafeCAD Error!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(string.Format("'{0}' must be a number!", name), "SafeCAD Error!", MessageBoxButtons.OK, MessageBoxIcon.Error);
             textBox.Focus();
             return null;
         }
