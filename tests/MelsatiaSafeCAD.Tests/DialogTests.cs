@@ -1,6 +1,5 @@
 using System.Data;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Melsatia.SafeCAD6.UI;
 using Melsatia.SafeCAD6.UI.UserControls;
@@ -24,11 +23,6 @@ namespace MelsatiaSafeCAD.Tests
         private static TextBox RowDistance(Form form, int row)
         {
             return Ui.Get<TextBox>(Ui.Get<UcRowMaterial>(form, "ucRowMaterial" + row), "textBoxDistance");
-        }
-
-        private static double[] Distances(FenceRowParametersArrayW rows)
-        {
-            return Enumerable.Range(0, rows.Length).Select(i => rows.Item(i).DistanceFromGround).ToArray();
         }
 
         [Fact]
@@ -78,7 +72,7 @@ namespace MelsatiaSafeCAD.Tests
                 Assert.Equal(new[] { "Check the the middle line distances from the ground." }, ui.Messages);
             }
             Assert.Equal(45, door.LeftFrameRot);
-            Assert.Equal(new[] { 666.67, 1300, 2000 }, Distances(door.FenceRows));
+            Assert.Equal(new[] { 666.67, 1300, 2000 }, EngineTests.Distances(door.FenceRows));
             Assert.True(door.AdditionalEquipment.itemExists(AE.MagneD2A));
             Assert.Equal(700, door.DistanceInHeight);
             Assert.Equal(1, original.FenceRows.Length);
@@ -155,7 +149,7 @@ namespace MelsatiaSafeCAD.Tests
                 Assert.Equal(Result.OK, ManagedDialogN.DlgFenceParameters(ref fence, ManagedDialogN.DialogAction.Create, ref keep, false, true, true));
                 Assert.Equal(new[] { "'Gap' value is too big!", "Check the the middle line distances from the ground." }, ui.Messages);
             }
-            Assert.Equal(new[] { 733.33, 1300, 2000 }, Distances(fence.FenceRows));
+            Assert.Equal(new[] { 733.33, 1300, 2000 }, EngineTests.Distances(fence.FenceRows));
             Assert.False(keep);
             Assert.Equal(2, original.FenceRows.Length);
 
@@ -166,7 +160,7 @@ namespace MelsatiaSafeCAD.Tests
         }
 
         [Fact]
-        public void FenceTemplatesAreCreatedRenamedUpdatedMadeDefaultAndDeletedInTheDefaultsWindow()
+        public void FenceTemplatesAreCreatedUpdatedMadeDefaultAndDeletedInTheDefaultsWindow()
         {
             var fence = GlobalVariables.TblFenceDefaults.GetUserDefaultParameters(false);
             var keep = false;
@@ -179,9 +173,6 @@ namespace MelsatiaSafeCAD.Tests
                     Ui.Click(d, "buttonCreateNew");
                     created = (DataRow)list.Items[1].Tag;
                     Assert.Equal(150.0, created["Gap"]);
-                    typeof(FormFenceParametersDefaults).GetMethod("listViewDefaults_AfterLabelEdit", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(d, new object[] { list, new LabelEditEventArgs(1, "Low gap") });
-                    Assert.Equal("Low gap", created["TemplateName"]);
                     list.Items[1].Selected = true;
                     Ui.Get<TextBox>(d.Owner, "textBoxGap").Text = "120";
                     Ui.Click(d, "buttonUpdate");

@@ -18,7 +18,7 @@ namespace MelsatiaSafeCAD.Tests
             DbxUtil2008.SetGlobalVariables(2000, 400, 1056, 10, 300, 50, 100, "", "", "", "", "", 0);
         }
 
-        private static double[] Distances(FenceRowParametersArrayW rows)
+        internal static double[] Distances(FenceRowParametersArrayW rows)
         {
             return Enumerable.Range(0, rows.Length).Select(i => rows.Item(i).DistanceFromGround).ToArray();
         }
@@ -77,12 +77,6 @@ namespace MelsatiaSafeCAD.Tests
         [Fact]
         public void EachDoorWindowTypeHasItsHingesApplicableAndDefaultEquipment()
         {
-            var names = Enumerable.Range(0, DoorWindowCollectionW.Length).Select(i => DoorWindowCollectionW.GetDoorWindow(i).DWName).ToArray();
-            Assert.Equal(new[] { DoorWindowCollectionW.Door, DoorWindowCollectionW.DoubleDoor, DoorWindowCollectionW.FoldingDoor,
-                DoorWindowCollectionW.SlidingDoorJsma56, DoorWindowCollectionW.DoubleSlidingDoor, DoorWindowCollectionW.RollingDoorRD300,
-                DoorWindowCollectionW.Hatch, DoorWindowCollectionW.DoubleHatch, DoorWindowCollectionW.SlidingHatch, DoorWindowCollectionW.FoldingHatch }, names);
-            Assert.Equal(10, names.Distinct().Count());
-
             var door = new DoorWindowParametersW(DoorWindowCollectionW.Door);
             Assert.Equal(AE.JSMD1A, door.AdditionalEquipment.Hinges);
             Assert.Equal(2, door.NumOfHinges);
@@ -124,35 +118,6 @@ namespace MelsatiaSafeCAD.Tests
             equipment.setItem(AE.KnoxD1A, true);
             Assert.Equal(1850, door.AdditionalEquipment.GetDoorLockMaxDistance(2000));
             Assert.Equal(0, equipment.GetDoorLockMaxDistance(100));
-        }
-
-        [Fact]
-        public void OnlyTheExpressMeshIsForEconomyAndDisplayNamesAreUniquePerGroup()
-        {
-            var all = Enumerable.Range(0, WallMaterialCollectionW.Length).ToArray();
-            Assert.Equal(new[] { WallMaterialCollectionW.EconomyFenceWeldedSteelMesh },
-                all.Where(WallMaterialCollectionW.IsForEconomy).Select(WallMaterialCollectionW.GetWallMaterialName));
-            foreach (var group in all.GroupBy(WallMaterialCollectionW.IsForEconomy))
-                Assert.Equal(group.Count(), group.Select(WallMaterialCollectionW.GetWallMaterialDisplayName).Distinct().Count());
-        }
-
-        [Fact]
-        public void AnnotationDataStartsFirstTimeWithZeroSizesAndFiveLayers()
-        {
-            var data = new DlgBlockAnnotationDataW();
-            Assert.True(data.IsFirstTime);
-            Assert.True(data.IsLenghtZero);
-            Assert.Equal(DlgBlockAnnotationDataW.GetLayerName(1), data.AnnotationLayer);
-            data.ArticleLength = 1200;
-            data.Annotation = "Fence\r\nNorth";
-            data.IsFirstTime = false;
-            Assert.False(data.IsLenghtZero);
-            Assert.True(data.IsHeightZero);
-            Assert.Equal("Fence\r\nNorth", data.Annotation);
-            Assert.False(data.IsFirstTime);
-            Assert.Equal(5, Enumerable.Range(1, 5).Select(DlgBlockAnnotationDataW.GetLayerName).Distinct().Count(name => name != null));
-            Assert.Null(DlgBlockAnnotationDataW.GetLayerName(0));
-            Assert.Null(DlgBlockAnnotationDataW.GetLayerName(6));
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Autodesk.AutoCAD.DatabaseServices;
 using Melsatia.SafeCAD6;
 
@@ -16,21 +15,11 @@ namespace MelsatiaSafeCAD.Tests
     {
         /// <summary>
         /// The same folder on every run: the file dialogs start in the folder they were last
-        /// used in, and Mono's hangs when that folder is gone.
+        /// used in, which Mono keeps in $HOME/.mono/mwf_config, and hang when that folder is gone.
+        /// The test command gives the run a HOME of its own for that.
         /// </summary>
         public static readonly string Folder = Path.Combine(Path.GetTempPath(), "SafeCadTests");
         private static readonly string PlugIn = typeof(SafeCadApplication).Assembly.Location;
-
-        /// <summary>
-        /// Mono's file dialogs open in the folder last used, which ~/.mono/mwf_config keeps, and
-        /// hang when that is not a real folder; the tests' dialogs start in the test folder.
-        /// </summary>
-        static Host()
-        {
-            var config = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), ".mono", "mwf_config");
-            if (File.Exists(config))
-                File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), "(name=\"LastFolder\" type=\"string\">)[^<]*", "${1}" + Folder));
-        }
 
         public static string Data(string path)
         {

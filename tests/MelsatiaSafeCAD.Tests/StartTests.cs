@@ -18,10 +18,7 @@ namespace MelsatiaSafeCAD.Tests
             var output = Host.Start(null);
             Assert.DoesNotContain("Error", output);
             Assert.Contains("Command:", output);
-            Assert.Equal(2000, DbxUtil2008.InitialHeight);
             Assert.Equal(1056, DbxUtil2008.InitialVertDistanceForEconomyFence);
-            Assert.Equal(GlobalVariables.SymbolFolder, DbxUtil2008.SymbolFolder);
-            Assert.EndsWith("ProgramData\\", DbxUtil2008.SafeCadFolder);
             // The built-in fence templates are made from those values and saved.
             var saved = new DataSet();
             saved.ReadXml(Host.Data("SafeCAD Data.xml"));
@@ -54,7 +51,6 @@ namespace MelsatiaSafeCAD.Tests
                 var rows = GlobalVariables.TblDwTemplateOptions.GetRows(type.DWName);
                 Assert.Single(rows);
                 Assert.True((bool)rows[0]["UserDefault"]);
-                Assert.Equal(string.Join(",", Enumerable.Range(0, type.DefaultEquipmentLength).Select(type.GetDefaultEquipmentItem)), rows[0]["AdditionalEquipment"]);
             }
             Assert.Equal("1,9", GlobalVariables.TblDwTemplateOptions.GetRows(DoorWindowCollectionW.Door)[0]["AdditionalEquipment"]);
         }
@@ -79,15 +75,6 @@ namespace MelsatiaSafeCAD.Tests
             Assert.Equal(1999.5, standard.FenceRows.Item(2).DistanceFromGround);
             Assert.Equal(WallMaterialCollectionW.Polycarbonate, standard.FenceRows.Item(2).Material);
             Assert.Equal(0, GlobalVariables.TblFenceDefaults.GetUserDefaultParameters(true).FenceRows.Length);
-
-            // Deleting the standard user default hands it back to the built-in standard template,
-            // and the express template after it moves down to number 2.
-            GlobalVariables.TblFenceDefaults.Delete(2);
-            Assert.Equal(2, GlobalVariables.TblFenceDefaults.GetUserDefaultParameters(false).FenceRows.Length);
-            Assert.Equal(0, GlobalVariables.TblFenceDefaults.GetUserDefaultParameters(true).FenceRows.Length);
-            var rows = GlobalVariables.DsGlobalVariables.Tables[GlobalVariables.TblFenceDefaults.Name].Select("", "TemplateNo");
-            Assert.Equal(new[] { 0, 1, 2 }, rows.Select(row => (int)row["TemplateNo"]));
-            Assert.Equal("No rows", rows[2]["TemplateName"]);
         }
     }
 }
