@@ -108,6 +108,7 @@ namespace MelsatiaSafeCAD.Tests
                 }))
             {
                 output = Host.Start(null, "ccseSafeCADOptions", "ccseSafeCADOptions", "ccseSafeCADOptions");
+                // Another save of the settings keeps the user's value.
                 ScXmlRegistryN.SetString("SerialNumber", "SC6-0042");
                 Assert.Equal(new[] { "'Fence arrow length' must be a number!" }, ui.Messages);
             }
