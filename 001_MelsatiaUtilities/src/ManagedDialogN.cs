@@ -69,9 +69,6 @@ namespace Melsatia.Utilities
 		private static ManagedDialogN m_ManagedDialog = null;
 		public ManagedDialogN()
 		{
-			// Building any subclass clears the registered handler. SetInstance must therefore run
-			// after the base constructor has finished.
-			m_ManagedDialog = null;
 		}
 
 		private void ReleaseResources()

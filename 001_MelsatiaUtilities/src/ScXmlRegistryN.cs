@@ -16,8 +16,6 @@ namespace Melsatia.Utilities
 
 		public ScXmlRegistryN()
 		{
-			// Creating any instance clears the registered handler, so register it afterwards.
-			m_ScXmlRegistry = null;
 		}
 
 		private void ReleaseResources()

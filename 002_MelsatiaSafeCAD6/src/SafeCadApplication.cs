@@ -27,7 +27,6 @@ namespace Melsatia.SafeCAD6
                 GlobalVariables.SaveToDbx();
                 GlobalVariables.TblFenceDefaults.InitializeIfTableIsEmpty();
                 RegisterXDataApplication();
-                // Building a handler clears the registered one, so each is registered afterwards.
                 ScXmlRegistryN.SetInstance(new ScXmlRegistryGlobal());
                 ManagedDialogN.SetInstance(new ManagedDialogGlobal());
             }

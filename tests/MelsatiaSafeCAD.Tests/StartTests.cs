@@ -31,6 +31,8 @@ namespace MelsatiaSafeCAD.Tests
         public void SettingsWritesThroughTheRegisteredHandlerAreSavedAndReadBack()
         {
             Host.Start(null);
+            // Another handler being built leaves the registered one in place.
+            new ScXmlRegistryGlobal().Dispose();
             ScXmlRegistryN.SetString("SerialNumber", "SC6-0042");
             ScXmlRegistryN.SetInt64("Reserved1", 7300);
             ScXmlRegistryN.SetString("Unknown", "ignored");
