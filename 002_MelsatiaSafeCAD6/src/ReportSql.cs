@@ -307,11 +307,13 @@ namespace Melsatia.SafeCAD6 {
 										 end;
 								", articleNo.Replace("'", "''")));
 							if (rc) {
-								// A row is skipped when column 2, 4 or 5 is empty. Numbers are
-								// parsed with the current culture.
+								// A row is skipped when column 2, 4, 5, 6 or 7 is empty. Numbers
+								// are parsed with the current culture.
 								if (worksheet.Cells[row, 2].Value != null &&
 									worksheet.Cells[row, 4].Value != null &&
-									worksheet.Cells[row, 5].Value != null) {
+									worksheet.Cells[row, 5].Value != null &&
+									worksheet.Cells[row, 6].Value != null &&
+									worksheet.Cells[row, 7].Value != null) {
 									var description = worksheet.Cells[row, 2].Value.ToString();
 									var weight = Decimal.Parse(worksheet.Cells[row, 4].Value.ToString());
 									var assemblyTime = Decimal.Parse(worksheet.Cells[row, 5].Value.ToString());
@@ -731,9 +733,11 @@ namespace Melsatia.SafeCAD6 {
 			using (var pkg = new ExcelPackage(new FileInfo(outputFileName), templateFileInfo)) {
 				var excellBinding = new ExcellBinding(pkg);
 				var today = DateTime.Now;
-				// The sum is taken as seconds. Hours do not wrap at 24 and have at least two
-				// digits: 93784 s prints 26:03:04.
-				var secondsTotal = (double)SqliteHelper.ExecuteScalar("select sum(Quantity * AssemblyTime) from vRptQuote");
+				// The sum is taken as seconds; a drawing without quote rows sums to NULL, which
+				// counts as 0. Hours do not wrap at 24 and have at least two digits: 93784 s
+				// prints 26:03:04.
+				var sum = SqliteHelper.ExecuteScalar("select sum(Quantity * AssemblyTime) from vRptQuote");
+				var secondsTotal = sum == DBNull.Value ? 0 : Convert.ToDouble(sum);
 				var tsTotal = TimeSpan.FromSeconds(secondsTotal);
 
 				excellBinding.BindCellData(String.Format("Generated {0:yyyy-MM-dd} for {1}", today, Application.DocumentManager.MdiActiveDocument.Name), "Generated");

@@ -123,6 +123,7 @@ namespace MelsatiaSafeCAD.Tests
                 package.Workbook.Worksheets.Add("Articles").Cells["A1"].LoadFromArrays(new[]
                 {
                     new object[] { "ArticleNo", "Description", "Unit", "Weight", "Assembly", "ListPrice", "PurchasingPrice" },
+                    new object[] { "40-039-10", "No prices", "pcs", 1, 1, null, null },
                     new object[] { "99-000-02", "Door 1200", "pcs", 14, 300, 90, 60 },
                     new object[] { "00-000-00", "Unknown", "pcs", 1, 1, 1, 1 }
                 });
@@ -143,6 +144,7 @@ namespace MelsatiaSafeCAD.Tests
                 }))
                 Host.Run(null, "ccseEditArticles");
 
+            Assert.Equal(0L, Scalar("select count(*) from GlobalVarsArticle where Description = 'No prices'"));
             Assert.Equal(0L, Scalar("select count(*) from Article where ArticleNo like '99-%'"));
             Assert.Equal((long)catalogue - 1, Scalar("select count(*) from GlobalVarsArticle"));
             Assert.False(File.Exists(Host.Data("Symbols/Door.dwg")));

@@ -119,6 +119,10 @@ namespace MelsatiaSafeCAD.Tests
             Assert.True(total.TotalHours > 24);
             Assert.Equal(string.Format("{0}:{1:D2}:{2:D2}", (int)total.TotalHours, total.Minutes, total.Seconds),
                 Named(Path.Combine(reports, "EstimatedAssemblyTime.xlsx"), "TimeTotal"));
+
+            // A drawing without blocks takes no time.
+            Assert.DoesNotContain("Error", Host.Start(Host.Drawing("Empty", ""), "SC_REPORTS"));
+            Assert.Equal("00:00:00", Named(Path.Combine(Host.Folder, "Empty", "EstimatedAssemblyTime.xlsx"), "TimeTotal"));
         }
     }
 }
