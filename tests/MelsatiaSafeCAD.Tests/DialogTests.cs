@@ -25,6 +25,20 @@ namespace MelsatiaSafeCAD.Tests
             return Ui.Get<TextBox>(Ui.Get<UcRowMaterial>(form, "ucRowMaterial" + row), "textBoxDistance");
         }
 
+        /// <summary>
+        /// Types a word into the box and moves on: the box keeps the focus, and then takes the
+        /// text.
+        /// </summary>
+        private static void KeepsTheFocusOn(Form form, Control box, string text)
+        {
+            form.Activate();
+            box.Focus();
+            box.Text = "abc";
+            Ui.Get<ComboBox>(form, "comboBoxNumRows").Focus();
+            Assert.True(box.Focused);
+            box.Text = text;
+        }
+
         [Fact]
         public void TheTypeChoiceHandsBackTheCheckedTypeOnOkOnly()
         {
@@ -38,7 +52,14 @@ namespace MelsatiaSafeCAD.Tests
 
             // A new item: the type, then its parameters.
             using (new Ui().On<FormSelectDoorWindowType>(f => { Ui.Get<RadioButton>(f, "radioButtonHatch").Checked = true; Ui.Click(f, "buttonOK"); })
-                           .On<FormDoorWindowParameters>(f => { Assert.Equal(DoorWindowCollectionW.Hatch, f.Text); Ui.Click(f, "buttonOK"); }))
+                           .On<FormDoorWindowParameters>(f =>
+                           {
+                               Assert.Equal(DoorWindowCollectionW.Hatch, f.Text);
+                               // With a gas spring, a rotation that is not a number keeps the focus.
+                               Ui.Get<ComboBox>(f, "comboBoxGasSpringType").SelectedItem = "JSM D22";
+                               KeepsTheFocusOn(f, Ui.Get<TextBox>(f, "textBoxLeftFrameRotation"), "45");
+                               Ui.Click(f, "buttonOK");
+                           }))
                 Assert.True(ManagedDialogN.DlgDoorWindowParameters());
         }
 
@@ -54,7 +75,8 @@ namespace MelsatiaSafeCAD.Tests
                     Assert.Equal("[0-1740.00mm]", Ui.Get<Label>(f, "labelPlacementInHeight2").Text);
                     var placement = Ui.Get<ComboBox>(f, "comboBoxMagneDistance");
                     Assert.Equal("870", placement.Text);
-                    placement.Text = "700";
+                    // A placement that is not a number keeps the focus.
+                    KeepsTheFocusOn(f, placement, "700");
                     // A new row count keeps the last row, spaces the others below it and keeps
                     // the typed placement.
                     Ui.Get<ComboBox>(f, "comboBoxNumRows").SelectedItem = "3";
@@ -157,6 +179,25 @@ namespace MelsatiaSafeCAD.Tests
             using (new Ui().On<FormFenceParameters>(f => { Ui.Get<TextBox>(f, "textBoxGap").Text = "50"; Ui.Click(f, "buttonCancel"); }))
                 Assert.Equal(Result.Cancel, ManagedDialogN.DlgFenceParameters(ref fence, ManagedDialogN.DialogAction.Modify, ref keep, false, true, true));
             Assert.Same(edited, fence);
+
+            // A double profile keeps its L4 end cap, and a comma culture reads back the fraction
+            // the dialog shows.
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            fence.VerticalProfileType = FenceParametersW.VerticalProfileTypeW.DoubleProfile;
+            fence.EndCapType = FenceParametersW.EndCapTypeW.JsmL4A;
+            fence.Gap = 100.5;
+            try
+            {
+                using (new Ui().On<FormFenceParameters>(f => Ui.Click(f, "buttonOK")))
+                    ManagedDialogN.DlgFenceParameters(ref fence, ManagedDialogN.DialogAction.Modify, ref keep, false, true, true);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(FenceParametersW.EndCapTypeW.JsmL4A, fence.EndCapType);
+            Assert.Equal(100.5, fence.Gap);
         }
 
         [Fact]
@@ -209,6 +250,9 @@ namespace MelsatiaSafeCAD.Tests
                 {
                     Ui.Get<TextBox>(f, "textBoxAnnotation").Text = "";
                     Ui.Get<CheckBox>(f, "checkBoxArticleDescription").Checked = true;
+                    // A prefix typed over the old one, letter by letter, leaves the other lines alone.
+                    foreach (var typed in new[] { "c", "ca", "ca." })
+                        Ui.Get<TextBox>(f, "textBoxDimensionPrefix").Text = typed;
                     Ui.Get<ComboBox>(f, "comboBoxNumberOfLines").SelectedItem = 2;
                     Ui.Click(f, "buttonOK");
                 }))
@@ -218,7 +262,7 @@ namespace MelsatiaSafeCAD.Tests
             }
             Assert.Equal("Polycarbonate panel\r\n", data.Annotation);
             Assert.Equal(2, data.NumberOfLines);
-            Assert.Equal("LxH=", data.DimensionPrefix);
+            Assert.Equal("ca.", data.DimensionPrefix);
             Assert.False(data.IsFirstTime);
         }
 

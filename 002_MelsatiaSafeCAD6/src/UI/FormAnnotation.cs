@@ -19,9 +19,8 @@ namespace Melsatia.SafeCAD6.UI
         /// Leaves m_CurrentParams null. CurrentParams must be set before the form is shown, because
         /// Load dereferences it.
         /// </summary>
-        public FormAnnotation()
+        public FormAnnotation() : this(null)
         {
-            InitializeComponent();
         }
 
         public DlgBlockAnnotationDataW CurrentParams
@@ -506,8 +505,8 @@ namespace Melsatia.SafeCAD6.UI
         private void textBoxDimensionPrefix_TextChanged(object sender, EventArgs e)
         {
             // With no previous prefix, the new one goes in front of every occurrence of the bare
-            // dimension. Otherwise every occurrence of the old prefix is replaced, including any
-            // in text the user typed.
+            // dimension. Otherwise the old prefix is replaced where it stands in front of the
+            // dimension.
             if (strDimPrefixOld.Length == 0)
             {
                 if (checkBoxArticleDimension.Checked)
@@ -517,7 +516,7 @@ namespace Melsatia.SafeCAD6.UI
             }
             else
             {
-                textBoxAnnotation.Text = textBoxAnnotation.Text.Replace(strDimPrefixOld, textBoxDimensionPrefix.Text);
+                textBoxAnnotation.Text = textBoxAnnotation.Text.Replace(strDimPrefixOld + ArticleDimensionWithoutPrefix, textBoxDimensionPrefix.Text + ArticleDimensionWithoutPrefix);
             }
             strDimPrefixOld = textBoxDimensionPrefix.Text;
         }

@@ -1858,11 +1858,11 @@ namespace Melsatia.SafeCAD6.UI
 				this.checkBoxJsny5b1.Enabled = false;
 				this.checkBoxJsny5b2.Enabled = false;
 				this.checkBoxAdamM12_Eva_Jsmd4h.Enabled = false;
-				this.checkBoxAdam3mCable_Eva.Checked = false;
-				this.checkBoxAdam10mCable_Eva.Checked = false;
-				this.checkBoxAdamE10mCable_EvaE.Checked = false;
-				this.checkBoxAdamE05mCableM12_EvaE.Checked = false;
-				this.checkBoxAdamE20mCable_EvaE.Checked = false;
+				this.checkBoxAdam3mCable_Eva.Enabled = false;
+				this.checkBoxAdam10mCable_Eva.Enabled = false;
+				this.checkBoxAdamE10mCable_EvaE.Enabled = false;
+				this.checkBoxAdamE05mCableM12_EvaE.Enabled = false;
+				this.checkBoxAdamE20mCable_EvaE.Enabled = false;
 				this.checkBoxJsml1AYellow.Enabled = false;
 				this.checkBoxJsml1BGray.Enabled = false;
 				this.checkBoxJsny8m_24DC_JsmD4D.Enabled = false;
@@ -3234,7 +3234,8 @@ namespace Melsatia.SafeCAD6.UI
         }
 
         /// <summary>
-        /// With a gas spring, a left rotation above 110 is rejected. Exactly 110 is accepted.
+        /// With a gas spring, a left rotation above 110, or one that is not a number, is rejected.
+        /// Exactly 110 is accepted.
         /// Cancelling keeps focus in the box. The Cancel button does not cause validation, so it
         /// can still close the dialog.
         /// </summary>
@@ -3242,7 +3243,8 @@ namespace Melsatia.SafeCAD6.UI
         {
             if (!m_WriteInProgress && (string)comboBoxGasSpringType.SelectedItem != "None")
             {
-                if (double.Parse(textBoxLeftFrameRotation.Text) > 110)
+                double rotation;
+                if (!double.TryParse(textBoxLeftFrameRotation.Text, out rotation) || rotation > 110)
                 {
                     e.Cancel = true;
                     textBoxLeftFrameRotation.Select(0, textBoxLeftFrameRotation.Text.Length);
@@ -3257,15 +3259,17 @@ namespace Melsatia.SafeCAD6.UI
         }
 
         /// <summary>
-        /// Empty text counts as -1 and is rejected, so a focused box cannot be left blank. The
-        /// range is inclusive: with a maximum of 1200, 1200 passes and 1200.01 fails.
+        /// Empty or non-numeric text counts as -1 and is rejected, so a focused box cannot be left
+        /// blank. The range is inclusive: with a maximum of 1200, 1200 passes and 1200.01 fails.
         /// </summary>
         private void comboBoxMagneDistance_Validating(object sender, CancelEventArgs e)
         {
             if (!m_WriteInProgress)
             {
                 double maxDistance = m_CurrentParams.AdditionalEquipment.GetDoorLockMaxDistance(m_DwHeight);
-                double inHeight = string.IsNullOrEmpty(comboBoxMagneDistance.Text) ? -1 : double.Parse(comboBoxMagneDistance.Text);
+                double inHeight;
+                if (!double.TryParse(comboBoxMagneDistance.Text, out inHeight))
+                    inHeight = -1;
                 if (inHeight < 0 || inHeight > maxDistance)
                 {
                     e.Cancel = true;

@@ -203,16 +203,15 @@ namespace Melsatia.SafeCAD6.UI
                 // replaces _currentParams with the stored parameters for that type, and the
                 // remaining lines write those.
                 comboBoxFenceType.SelectedIndex = _currentParams.IsEconomy ? 1 : 0;
-                comboBoxHeight.Text = _currentParams.Height.ToString(CultureInfo.InvariantCulture);
-                comboBoxDistance.Text = _currentParams.VerticalDistance.ToString(CultureInfo.InvariantCulture);
-                textBoxGap.Text = _currentParams.Gap.ToString(CultureInfo.InvariantCulture);
+                comboBoxHeight.Text = _currentParams.Height.ToString();
+                comboBoxDistance.Text = _currentParams.VerticalDistance.ToString();
+                textBoxGap.Text = _currentParams.Gap.ToString();
 
                 // Combo indices equal the enum values, so the item order in the designer must
                 // follow the enum order.
                 comboBoxFloorBrackets.SelectedIndex = (int)_currentParams.FloorBrackets;
                 comboBoxFloorBracketsPosition.SelectedIndex = (int)_currentParams.FloorBracketsPosition;
 
-                comboBoxEndCaps.SelectedItem = GetEndCapDisplayName(_currentParams.EndCapType);
                 // The position enum starts one above the combo index: index 0 is value 1 and "Both
                 // sides" at index 2 is value 3. A value of 0 gives -1, which clears the selection,
                 // and Read maps it back to 0.
@@ -243,6 +242,8 @@ namespace Melsatia.SafeCAD6.UI
                 }
                 checkBoxFirstVerticalDoubleProfile.Checked = _currentParams.IsFirstVerticalDoubleProfile;
                 checkBoxLastVerticalDoubleProfile.Checked = _currentParams.IsLastVerticalDoubleProfile;
+                // After the double-profile box, whose change handler rebuilds the end cap list.
+                comboBoxEndCaps.SelectedItem = GetEndCapDisplayName(_currentParams.EndCapType);
 
                 // Write the fence-rows
                 comboBoxNumRows.SelectedItem = _currentParams.FenceRows.Length.ToString(CultureInfo.InvariantCulture);

@@ -136,9 +136,9 @@ namespace Melsatia.SafeCAD6.UI.UserControls
 			get
 			{
 				string materialName = (string)comboBoxMaterialName.SelectedItem;
-				// Only "None" maps to an empty name; any other entry is a display name, which the
-				// list turns back into the stored material name.
-				if (materialName == "None")
+				// No selection and "None" map to an empty name; any other entry is a display name,
+				// which the list turns back into the stored material name.
+				if (materialName == null || materialName == "None")
 					materialName = "";
 				else
 					materialName = (string)m_WallMaterials[materialName];
@@ -148,6 +148,9 @@ namespace Melsatia.SafeCAD6.UI.UserControls
 			{
 				if (value == "")
 					comboBoxMaterialName.SelectedItem = "None";
+				// A name this fence type does not offer leaves nothing selected.
+				else if (m_WallMaterials.IndexOfValue(value) < 0)
+					comboBoxMaterialName.SelectedItem = null;
 				else
 					comboBoxMaterialName.SelectedItem =
 						(string)m_WallMaterials.GetKey(
