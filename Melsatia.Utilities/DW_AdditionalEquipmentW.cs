@@ -8,9 +8,9 @@ namespace Melsatia.Utilities
 
 		unsafe private DW_AdditionalEquipment* m_Equipment;
 		private bool bDelete;
-		unsafe public DW_AdditionalEquipmentW(DW_AdditionalEquipment* dwDesc)
+		unsafe public DW_AdditionalEquipmentW(DW_AdditionalEquipment* equipment)
 		{
-			m_Equipment = dwDesc;
+			m_Equipment = equipment;
 			bDelete = false;
 		}
 

@@ -106,9 +106,9 @@ namespace Melsatia.Utilities
 		/// Each call builds a new wrapper around the native entry at that index, with bDelete
 		/// false.
 		/// </summary>
-		unsafe public static DoorWindowDescriptionW GetDoorWindow(int value)
+		unsafe public static DoorWindowDescriptionW GetDoorWindow(int index)
 		{
-			return new DoorWindowDescriptionW(CS_SAFECAD2_Objects.DoorWindowCollection_GetDoorWindow(value));
+			return new DoorWindowDescriptionW(CS_SAFECAD2_Objects.DoorWindowCollection_GetDoorWindow(index));
 		}
 
 		/// <summary>

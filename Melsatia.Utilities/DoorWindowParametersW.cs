@@ -89,7 +89,7 @@ namespace Melsatia.Utilities
 			}
 		}
 
-		unsafe public double get_Rd300Width
+		unsafe public double Rd300Width
 		{
 			get
 			{
