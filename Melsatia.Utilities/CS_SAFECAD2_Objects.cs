@@ -78,9 +78,6 @@ namespace Melsatia.Utilities
 		public AdditionalEquipment Hinges;
 	}
 
-	/// <summary>
-	/// IsFirstTime must stay the first member: the wrapper reads it as the first byte.
-	/// </summary>
 	public unsafe struct DlgBlockAnnotationData
 	{
 		public bool IsFirstTime;

@@ -200,14 +200,12 @@ namespace Melsatia.Utilities
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				// The flag is taken as the first byte of the native data, so it must stay the
-				// first member of DlgBlockAnnotationData. A nonzero byte reads as true.
-				return *(sbyte*)m_DlgBlockAnnotationData != 0;
+				return m_DlgBlockAnnotationData->IsFirstTime;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
-				*(sbyte*)m_DlgBlockAnnotationData = value ? (sbyte)1 : (sbyte)0;
+				m_DlgBlockAnnotationData->IsFirstTime = value;
 			}
 		}
 

@@ -53,14 +53,12 @@ namespace Melsatia.Utilities
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				// The flag is read and written as one byte. Any nonzero value reads as true, and
-				// writes store 1 or 0.
-				return *(sbyte*)CS_SAFECAD2_Objects.DoorWindowParameters_get_OpenToUp(m_DoorWindowParameters) != 0;
+				return *CS_SAFECAD2_Objects.DoorWindowParameters_get_OpenToUp(m_DoorWindowParameters);
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
-				*(sbyte*)CS_SAFECAD2_Objects.DoorWindowParameters_get_OpenToUp(m_DoorWindowParameters) = value ? (sbyte)1 : (sbyte)0;
+				*CS_SAFECAD2_Objects.DoorWindowParameters_get_OpenToUp(m_DoorWindowParameters) = value;
 			}
 		}
 
@@ -77,7 +75,7 @@ namespace Melsatia.Utilities
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				return *(sbyte*)CS_SAFECAD2_Objects.DoorWindowParameters_get_Rd300EngineAtLeftSide(m_DoorWindowParameters) != 0;
+				return *CS_SAFECAD2_Objects.DoorWindowParameters_get_Rd300EngineAtLeftSide(m_DoorWindowParameters);
 			}
 		}
 
