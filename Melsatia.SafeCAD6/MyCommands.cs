@@ -10,7 +10,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Threading.Tasks;
-using DocumentFormat = Autodesk.AutoCAD.ApplicationServices.Application;
+using AcadApplication = Autodesk.AutoCAD.ApplicationServices.Application;
 using AplicationCore = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
 namespace Melsatia.SafeCAD6
@@ -34,31 +34,31 @@ namespace Melsatia.SafeCAD6
             {
                 #region Collect Annotation data from selected block
 
-                string oldPlane = null;
-                string oldLayer = null;
-                double oldHeight = 0.0;
-                double oldAngle = 0.0;
-                Point3d oldBlockPosition = new Point3d();
-                Point3d oldOnPoint = new Point3d();
-                ObjectId OldBlockId = new ObjectId();
+                string articleDescription = null;
+                string articleNo = null;
+                double articleLength = 0.0;
+                double articleHeight = 0.0;
+                Point3d blockPosition = new Point3d();
+                Point3d onPoint = new Point3d();
+                ObjectId blockId = new ObjectId();
 
                 // Collect annotation data from selected block.
-                DbxUtil2008.GetAnnotationParameters(ref oldLayer, ref oldPlane, ref oldHeight, ref oldAngle,
-                                                    ref oldBlockPosition, ref oldOnPoint, ref OldBlockId);
-                dlgData.ArticleNo = oldLayer;
-                dlgData.ArticleDescription = oldPlane;
-                dlgData.ArticleLength = oldHeight;
-                dlgData.ArticleHeight = oldAngle;
+                DbxUtil2008.GetAnnotationParameters(ref articleNo, ref articleDescription, ref articleLength, ref articleHeight,
+                                                    ref blockPosition, ref onPoint, ref blockId);
+                dlgData.ArticleNo = articleNo;
+                dlgData.ArticleDescription = articleDescription;
+                dlgData.ArticleLength = articleLength;
+                dlgData.ArticleHeight = articleHeight;
 
                 #endregion
 
-                if (DocumentFormat.ShowModalDialog(new FormAnnotation(dlgData)) == System.Windows.Forms.DialogResult.OK)
+                if (AcadApplication.ShowModalDialog(new FormAnnotation(dlgData)) == System.Windows.Forms.DialogResult.OK)
                 {
                     string leaderCmd = string.Empty;
                     bool orthoState = false;
                     // Setup layer and plane.
-                    DbxUtil2008.AnnotationSetLayerAndUcs(dlgData.AnnotationLayer, dlgData.Plane, oldBlockPosition,
-                                                         oldOnPoint, OldBlockId, ref leaderCmd, ref orthoState);
+                    DbxUtil2008.AnnotationSetLayerAndUcs(dlgData.AnnotationLayer, dlgData.Plane, blockPosition,
+                                                         onPoint, blockId, ref leaderCmd, ref orthoState);
 
                     // Annotation create command.
                     await ed.CommandAsync("_.LEADER");
@@ -84,7 +84,7 @@ namespace Melsatia.SafeCAD6
                     await ed.CommandAsync("");
 
                     // End and clean annotation insert.
-                    DbxUtil2008.AnnotationInsertFinish(dlgData.AnnotationLayer, OldBlockId, orthoState);
+                    DbxUtil2008.AnnotationInsertFinish(dlgData.AnnotationLayer, blockId, orthoState);
                 }
             }
             catch (Autodesk.AutoCAD.Runtime.Exception ex)
@@ -167,7 +167,7 @@ namespace Melsatia.SafeCAD6
             // The path is built from the process's current directory, not the add-in's folder. The
             // menu loads only if AutoCAD runs from a folder holding ProgramData\Menu.
             string filename = Path.Combine(Directory.GetCurrentDirectory(), "ProgramData\\Menu", "SafeCAD6.cuix");
-            if (!DocumentFormat.LoadPartialMenu(filename))
+            if (!AcadApplication.LoadPartialMenu(filename))
             {
                 AplicationCore.DocumentManager.MdiActiveDocument.Editor.WriteMessage
                     ("\nSafeCAD Error! - SafeCAD can't load it's partial menu.");
@@ -182,7 +182,7 @@ namespace Melsatia.SafeCAD6
         [CommandMethod("SafeCAD 6", "ccseFindSafeCADLayers", CommandFlags.Modal)]
         public static void CcseFindSafeCadLayers()
         {
-            DocumentFormat.ShowModalDialog(new FormScLayers(Utilities.FindLayersAndSymbols()));
+            AcadApplication.ShowModalDialog(new FormScLayers(Utilities.FindLayersAndSymbols()));
         }
         #endregion
 
@@ -203,7 +203,7 @@ namespace Melsatia.SafeCAD6
                 {
                     // The drawing is regenerated only when the options are accepted, so that
                     // changed settings show.
-                    if (DocumentFormat.ShowModalDialog(new FormGlobalVariables()) == System.Windows.Forms.DialogResult.OK)
+                    if (AcadApplication.ShowModalDialog(new FormGlobalVariables()) == System.Windows.Forms.DialogResult.OK)
                         AutoCADCommands.Regen();
                     
                     tr1.Commit();
@@ -230,7 +230,7 @@ namespace Melsatia.SafeCAD6
         [CommandMethod("SafeCAD 6", "ccseEditArticles", CommandFlags.UsePickSet)]
         public static void CcseEditArticles()
         {
-            DocumentFormat.ShowModalDialog(new FormArticle());
+            AcadApplication.ShowModalDialog(new FormArticle());
         }
         #endregion
 
@@ -243,7 +243,7 @@ namespace Melsatia.SafeCAD6
         {
             // The build number shown in the about box is the version of the running assembly.
             string currentVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
-            DocumentFormat.ShowModalDialog(new FormAbout() { label1 = { Text = "SafeCAD 6, Current build: " + currentVersion } });
+            AcadApplication.ShowModalDialog(new FormAbout() { label1 = { Text = "SafeCAD 6, Current build: " + currentVersion } });
         }
         #endregion
 
@@ -365,7 +365,7 @@ namespace Melsatia.SafeCAD6
             // define one.
             if (formSelectUserArticle.AreThereArticles)
             {
-                if (DocumentFormat.ShowModalDialog(formSelectUserArticle) == System.Windows.Forms.DialogResult.OK)
+                if (AcadApplication.ShowModalDialog(formSelectUserArticle) == System.Windows.Forms.DialogResult.OK)
                 {
                     Editor ed = AplicationCore.DocumentManager.MdiActiveDocument.Editor;
                     //  Insert user defined article.
@@ -432,7 +432,7 @@ namespace Melsatia.SafeCAD6
                             if (_showUcsInfo)
                             {
                                 FormUcsInfo formUcsInfo = new FormUcsInfo();
-                                DocumentFormat.ShowModalDialog(formUcsInfo);
+                                AcadApplication.ShowModalDialog(formUcsInfo);
                                 // The checkbox is read after the modal dialog has closed.
                                 if (formUcsInfo.checkBoxDoNotShow.Checked)
                                     _showUcsInfo = false;
