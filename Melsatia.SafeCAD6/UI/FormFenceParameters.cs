@@ -153,27 +153,27 @@ namespace Melsatia.SafeCAD6.UI
         {
             // Lists only templates whose IsExpressFence matches the current fence type. When
             // several matching rows are flagged UserDefault, the last one wins.
-            DataRowCollection curPacks = GlobalVariables.DsGlobalVariables.Tables[GlobalVariables.TblFenceDefaults.Name].Rows;
+            DataRowCollection templateRows = GlobalVariables.DsGlobalVariables.Tables[GlobalVariables.TblFenceDefaults.Name].Rows;
             var defaultTemplateName = "";
 
             // Keeps comboBoxDefaults_SelectedIndexChanged from loading a template while the list
             // is cleared and refilled.
             _initComboBoxDefaultInProgress = true;
             _comboBoxDefaults.Items.Clear();
-            for (var i = 0; i < curPacks.Count; i++)
+            for (var i = 0; i < templateRows.Count; i++)
             {
-                var isEconomy = (bool)curPacks[i]["IsExpressFence"];
+                var isEconomy = (bool)templateRows[i]["IsExpressFence"];
 
                 if ((_currentParams.IsEconomy == false) && (!isEconomy))
                 {
-                    _comboBoxDefaults.Items.Add(curPacks[i]["TemplateName"]);
-                    defaultTemplateName = (bool)curPacks[i]["UserDefault"] ? (string)curPacks[i]["TemplateName"] : defaultTemplateName;
+                    _comboBoxDefaults.Items.Add(templateRows[i]["TemplateName"]);
+                    defaultTemplateName = (bool)templateRows[i]["UserDefault"] ? (string)templateRows[i]["TemplateName"] : defaultTemplateName;
                 }
 
                 if (_currentParams.IsEconomy && isEconomy)
                 {
-                    _comboBoxDefaults.Items.Add(curPacks[i]["TemplateName"]);
-                    defaultTemplateName = (bool)curPacks[i]["UserDefault"] ? (string)curPacks[i]["TemplateName"] : defaultTemplateName;
+                    _comboBoxDefaults.Items.Add(templateRows[i]["TemplateName"]);
+                    defaultTemplateName = (bool)templateRows[i]["UserDefault"] ? (string)templateRows[i]["TemplateName"] : defaultTemplateName;
                 }
 
             }
@@ -964,7 +964,7 @@ namespace Melsatia.SafeCAD6.UI
                 _currentParams.FenceRows.Length = currRowsCnt;
                 _currentParams.InitFenceRows();
                 ShowFencePicture();
-                Write(); // write the ucGridMaterial (apply min / max properties)
+                Write(); // write the ucGridMaterial
             }
         }
 
