@@ -1,4 +1,4 @@
-// The one short example that does the drawing engine's native part: it starts the plug-in through
+// An example that plays the drawing engine's native part: it starts the plug-in through
 // the console host (so its start class registers the dialog and settings handlers), then makes the
 // call named on its command line and prints what comes back. Run it from the plug-in's output
 // folder, which holds ProgramData:

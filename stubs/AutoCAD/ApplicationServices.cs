@@ -87,7 +87,7 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
     public static class Application
     {
         /// <summary>
-        /// Each variable keeps its AutoCAD type: short for the integer ones, double for PDSIZE, a
+        /// Each variable keeps its AutoCAD type: short for the integer ones, double for PDSIZE and DIMDLI, a
         /// point for VIEWDIR (the stand-in shows the plan view) and the layer name for CLAYER.
         /// </summary>
         private static readonly Dictionary<string, object> SystemVariables = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)

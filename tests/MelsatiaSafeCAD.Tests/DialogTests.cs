@@ -243,8 +243,7 @@ namespace MelsatiaSafeCAD.Tests
             data.ArticleDescription = "Polycarbonate panel";
             using (var ui = new Ui().On<FormAnnotation>(f =>
                 {
-                    var text = Ui.Get<TextBox>(f, "textBoxAnnotation");
-                    text.Text = " ";
+                    Ui.Get<TextBox>(f, "textBoxAnnotation").Text = " ";
                     Ui.Click(f, "buttonOK");
                 }).Answer(DialogResult.OK).On<FormAnnotation>(f =>
                 {

@@ -61,11 +61,11 @@ namespace MelsatiaSafeCAD.Tests
         public void FenceTemplatesKeepOneUserDefaultPerKindAndTheirRows()
         {
             Host.Start(null);
-            var tbl = GlobalVariables.TblFenceDefaults.GetUserDefaultParameters(false);
-            tbl.FenceRows.Length = 3;
-            tbl.FenceRows.Item(2).DistanceFromGround = 1999.5;
-            tbl.FenceRows.Item(2).Material = WallMaterialCollectionW.Polycarbonate;
-            GlobalVariables.TblFenceDefaults.AddRow(GlobalVariables.TblFenceDefaults.GetNewTemplateNo(), "Three rows", false, tbl);
+            var threeRows = GlobalVariables.TblFenceDefaults.GetUserDefaultParameters(false);
+            threeRows.FenceRows.Length = 3;
+            threeRows.FenceRows.Item(2).DistanceFromGround = 1999.5;
+            threeRows.FenceRows.Item(2).Material = WallMaterialCollectionW.Polycarbonate;
+            GlobalVariables.TblFenceDefaults.AddRow(GlobalVariables.TblFenceDefaults.GetNewTemplateNo(), "Three rows", false, threeRows);
             var express = GlobalVariables.TblFenceDefaults.GetUserDefaultParameters(true);
             express.FenceRows.Length = 0;
             GlobalVariables.TblFenceDefaults.AddRow(GlobalVariables.TblFenceDefaults.GetNewTemplateNo(), "No rows", false, express);
