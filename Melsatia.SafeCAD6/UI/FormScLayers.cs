@@ -73,7 +73,7 @@ namespace Melsatia.SafeCAD6.UI
 		{
 			DialogResult result;
 
-			// Get path and file name of file to open
+			// Get path and file name of file to save
 			result = saveFileDialog1.ShowDialog();
 			if (result != DialogResult.OK)
 				return;  // cancelled

@@ -7,7 +7,8 @@ namespace Melsatia.SafeCAD6.UI
 {
     /// <summary>
     /// The dialogs the drawing engine asks for. Each opens its form modally and hands the result
-    /// back; Cancel leaves the caller's values as they were.
+    /// back; Cancel leaves the caller's values as they were, except in the annotation dialog, which
+    /// edits the data in place.
     /// </summary>
     public class ManagedDialogGlobal : ManagedDialogN
     {
