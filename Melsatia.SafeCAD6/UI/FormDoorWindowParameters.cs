@@ -1391,8 +1391,8 @@ namespace Melsatia.SafeCAD6.UI
                 if (m_CurrentParams.AdditionalEquipment.itemExists(DW_AdditionalEquipmentW.AdditionalEquipment.MagneD2BX))
                     comboBoxDoorLock.SelectedItem = "Magne 2BX";
 
-                // At this point the designer list is still loaded. Load replaces it through
-                // FillComboBoxFittings and passes this selection's name back.
+                // When Write runs from Load, the designer list is still loaded. Load then replaces
+                // it through FillComboBoxFittings and passes this selection's name back.
                 this.comboBoxFittings.SelectedIndex = 0;
                 // The most specific combination is tested first. Otherwise a set containing D21B
                 // with D24 and the handle would match the plain D21B branch.
@@ -2970,8 +2970,8 @@ namespace Melsatia.SafeCAD6.UI
 		private void buttonCreateNew_Click(object sender, System.EventArgs e)
 		{
 			string newName = "<select row and click here to edit name>";
-			int maxTemplateNo = (int)((DataRow)this.listViewAES.Items[this.listViewAES.Items.Count-1].Tag)["TemplateNo"] + 1;
-			this.listViewAES.Items.Add(newName).Tag = GlobalVariables.TblDwTemplateOptions.AddRow( m_CurrentParams.DwType, maxTemplateNo, newName, false, m_AdditionalEquipment.GetCurrentItems() );
+			int newTemplateNo = (int)((DataRow)this.listViewAES.Items[this.listViewAES.Items.Count-1].Tag)["TemplateNo"] + 1;
+			this.listViewAES.Items.Add(newName).Tag = GlobalVariables.TblDwTemplateOptions.AddRow( m_CurrentParams.DwType, newTemplateNo, newName, false, m_AdditionalEquipment.GetCurrentItems() );
 		}
 
 		/// <summary>
