@@ -254,9 +254,8 @@ namespace Melsatia.SafeCAD6 {
 				SqliteHelper.Dsn = String.Format("Data Source={0};", Path.Combine(GlobalVariables.ReportsTemplateFolder, "ScReport.db"));
 
 				var articleListTemplateFileName = Path.Combine(GlobalVariables.ReportsTemplateFolder, "ArticleList.xlsx");
-				var exportedFileName = exportedFile;
 				var templateFile = new FileInfo(articleListTemplateFileName);
-				using (var pkg = new ExcelPackage(new FileInfo(exportedFileName), templateFile)) {
+				using (var pkg = new ExcelPackage(new FileInfo(exportedFile), templateFile)) {
 					var excellBinding = new ExcellBinding(pkg);
 					var today = DateTime.Now;
 					excellBinding.BindCellData(String.Format("Generated {0:yyyy-MM-dd}", today), "Generated");
@@ -287,8 +286,7 @@ namespace Melsatia.SafeCAD6 {
 				// Initialize global Data Source Name; used by all sql calls.
 				SqliteHelper.Dsn = String.Format("Data Source={0};", Path.Combine(GlobalVariables.ReportsTemplateFolder, "ScReport.db"));
 
-				var articleListToImport = fileToImport;
-				var fileInfo = new FileInfo(articleListToImport);
+				var fileInfo = new FileInfo(fileToImport);
 				using (var excel = new ExcelPackage(fileInfo)) {
 					var worksheet = excel.Workbook.Worksheets[1];
 					// An empty sheet has no Dimension; the exception ends up in the message box.

@@ -212,7 +212,7 @@ namespace Melsatia.SafeCAD6.UI
             DbxUtil2008.GlobVarsClearScLayers();
             foreach (DataRow row in tbl.Rows)
             {
-                DbxUtil2008.GlobVarsAddScLayer(row["LayerName"].ToString(), (int)(Int16)row["ColorIndex"], (int)(Int16)row["A"], (int)(Int16)row["R"], (int)(Int16)row["G"], (int)(Int16)row["B"]);
+                DbxUtil2008.GlobVarsAddScLayer(row["LayerName"].ToString(), (Int16)row["ColorIndex"], (Int16)row["A"], (Int16)row["R"], (Int16)row["G"], (Int16)row["B"]);
             }
 
             // Dsn is shared state, so later SqliteHelper calls also hit this database.
